@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+
+namespace Unclassified
+{
+	/// <summary>
+	/// Reports exceptions that nothing else has caught.
+	/// </summary>
+	public static class ErrorHandling
+	{
+		/// <summary>
+		/// Tells the user what happened: where, the exception type, its message and stack trace.
+		/// </summary>
+		/// <param name="ex">The exception, or null if it is not known.</param>
+		/// <param name="context">Where the exception was caught.</param>
+		public static void ReportException(Exception ex, string context)
+		{
+			string text = "Es ist ein unerwarteter Fehler aufgetreten.\n\n" + context + "\n\n";
+			if (ex == null)
+				text += "Unbekannte Ausnahme.";
+			else
+				text += ex.GetType().FullName + ": " + ex.Message + "\n\n" + ex.StackTrace;
+			MessageBox.Show(text, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+	}
+}
