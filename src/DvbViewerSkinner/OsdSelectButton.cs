@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Xml;
-using galnelio.DvbViewerSkinner.Design;
 
 namespace DvbViewerSkinner
 {
@@ -146,7 +145,7 @@ namespace DvbViewerSkinner
 		/// </summary>
 		[Category("Verhalten")]
 		[DisplayName("Aktion")]
-		[TypeConverter(typeof(galnelio.DvbViewerSkinner.Design.ActionListConverter))]
+		[TypeConverter(typeof(ActionListConverter))]
 		[Description("Die Aktion, die durch die Schaltfläche ausgelöst wird.")]
 		public string Action
 		{
@@ -195,7 +194,7 @@ namespace DvbViewerSkinner
 
 		[Category("Verhalten")]
 		[DisplayName("")]
-		[TypeConverter(typeof(galnelio.DvbViewerSkinner.Design.ScriptFunctionListConverter))]
+		[TypeConverter(typeof(ScriptFunctionListConverter))]
 		[Description("")]
 		public string ScriptFunction
 		{
@@ -247,7 +246,7 @@ namespace DvbViewerSkinner
 		[Category("Navigation")]
 		[DisplayName("")]
 		[Description("")]
-		[TypeConverter(typeof(galnelio.DvbViewerSkinner.Design.HyperlinkListConverter))]
+		[TypeConverter(typeof(HyperlinkListConverter))]
 		public string Hyperlink
 		{
 			get

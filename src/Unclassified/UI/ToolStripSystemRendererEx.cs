@@ -10,7 +10,7 @@ namespace Unclassified.UI
 	/// A system-style renderer that can hide the tool strip border and can borrow the professional
 	/// renderer's button backgrounds.
 	/// </summary>
-	internal class ToolStripSystemRendererEx : ToolStripSystemRenderer
+	public class ToolStripSystemRendererEx : ToolStripSystemRenderer
 	{
 		#region Private fields
 		
