@@ -216,8 +216,8 @@ namespace DvbViewerSkinner
             this.outline = Common.GetXmlBool(xel, "outline", realDefaultValue.Outline);
             this.outlineColor = Common.GetXmlColor(xel, "outlinecolor", realDefaultValue.OutlineColor);
             this.shadow = Common.GetXmlBool(xel, "shadow", realDefaultValue.Shadow);
-            // The attribute name is capitalized and must match the one written in ToXmlLocal.
-            this.shadowColor = Common.GetXmlColor(xel, "Shadowcolor", realDefaultValue.ShadowColor);
+            // ToXmlLocal writes "Shadowcolor"; Common.ReadXmlFile lowercases element names.
+            this.shadowColor = Common.GetXmlColor(xel, "shadowcolor", realDefaultValue.ShadowColor);
             this.shadowOffset.X = Common.GetXmlInt(xel, "shadowx", realDefaultValue.ShadowOffset.X);
             this.shadowOffset.Y = Common.GetXmlInt(xel, "shadowy", realDefaultValue.ShadowOffset.Y);
             // Alignment is read from two attributes, one per axis, and combined into one

@@ -922,9 +922,8 @@ namespace DvbViewerSkinner
             this.outlineColor 
                 = Common.GetXmlColor(xel, "outlinecolor", DefaultLabel.OutlineColor);
             this.shadow = Common.GetXmlBool(xel, "shadow", DefaultLabel.Shadow);
-            // The attribute name "Shadowcolor" must stay identical to the one written in
-            // ToXmlLocal, since XML attribute names are case-sensitive.
-            this.shadowColor = Common.GetXmlColor(xel, "Shadowcolor", DefaultLabel.ShadowColor);
+            // ToXmlLocal writes "Shadowcolor"; Common.ReadXmlFile lowercases element names.
+            this.shadowColor = Common.GetXmlColor(xel, "shadowcolor", DefaultLabel.ShadowColor);
             this.shadowOffset.X = Common.GetXmlInt(xel, "shadowx", DefaultLabel.ShadowOffset.X);
             this.shadowOffset.Y = Common.GetXmlInt(xel, "shadowy", DefaultLabel.ShadowOffset.Y);
 

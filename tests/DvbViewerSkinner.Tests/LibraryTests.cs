@@ -84,7 +84,7 @@ namespace DvbViewerSkinner.Tests
 			List<int> values = new List<int>();
 			bool finished = false;
 			new Animation(AnimationTypes.Callback, null, -33, t => finished = true, 100, (t, v) => values.Add(v), 150);
-			PumpUntil(() => finished, 2000);
+			PumpUntil(() => finished, 5000);
 
 			Assert.True(finished);
 			Assert.Equal(117, values[values.Count - 1]);

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DvbViewerSkinner.Tests
+{
+	public class SampleSkinTests
+	{
+		internal static string SampleSkinPath
+		{
+			get
+			{
+				string dir = AppDomain.CurrentDomain.BaseDirectory;
+				while (!Directory.Exists(Path.Combine(dir, "SampleSkin")))
+					dir = Path.GetDirectoryName(dir);
+				return Path.Combine(dir, "SampleSkin");
+			}
+		}
+
+		internal static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		internal static object Call(object o, string name, params object[] args)
+		{
+			return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+		}
+
+		private static OsdControl ControlById(SkinFileData page, int id)
+		{
+			return page.Controls.Single(c => c.ControlID == id && !(c is OsdVideoWindow));
+		}
+
+		/// <summary>
+		/// Common reads the lists beside Application.ExecutablePath, which is the test host here;
+		/// this reads the files that the build puts beside the program through Common's own
+		/// ReadListFiles.
+		/// </summary>
+		internal static void LoadShippedLists()
+		{
+			foreach (string[] list in new[] { new[] { "actions", "Actions.ini" }, new[] { "hyperlinks", "Hyperlinks.ini" }, new[] { "scriptFunctions", "ScriptFunctions.ini" } })
+			{
+				Dictionary<string, string> dict = new Dictionary<string, string>();
+				typeof(Common).GetMethod("ReadListFiles", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null,
+					new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, list[1]), null, dict, list[0] != "scriptFunctions" });
+				typeof(Common).GetField(list[0], BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dict);
+			}
+		}
+
+		[Fact]
+		public void LoadSkinGivesThePagesControlsAndListEntries()
+		{
+			LoadShippedLists();
+			Assert.Equal("OSD-Menu", Common.Actions["111"]);
+			Assert.Equal("Ton", Common.Hyperlinks["MyVolume"]);
+			Assert.Contains("ShowClock", Common.ScriptFunctions.Keys);
+
+			using (MainForm form = new MainForm())
+			{
+				Call(form, "LoadSkin", SampleSkinPath);
+				Dictionary<SkinFileData, TreeNode> pages = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes");
+				Assert.Equal(new[] { "Vorlagen", "Hauptmenü", "Lautstärke" }, pages.Keys.Select(p => p.DisplayName).ToArray());
+				SkinFileData home = pages.Keys.Single(p => p.FileName == "myhome.xml");
+				SkinFileData volume = pages.Keys.Single(p => p.FileName == "myvolume.xml");
+				Assert.True(home.IsPopUp);
+				Assert.True(volume.IsOverlay);
+				Assert.Equal(new[] { "OsdImage", "OsdLabel", "OsdButton", "OsdButton", "OsdIconButton", "OsdCheckMark", "OsdToggleButton", "OsdSelectButton", "OsdSpinControl", "OsdTextBox", "OsdListBox", "OsdNumInput", "OsdVideoWindow" },
+					home.Controls.Select(c => c.GetType().Name).ToArray());
+				Assert.Equal(new[] { "OsdImage", "OsdLabel", "OsdProgress", "OsdTickProgress", "OsdSlider" },
+					volume.Controls.Select(c => c.GetType().Name).ToArray());
+
+				// Stored keys show as the lists' display names
+				Assert.Equal("OSD-Menu", ((OsdButton)ControlById(home, 10)).Action);
+				Assert.Equal("Ton", ((OsdButton)ControlById(home, 11)).Hyperlink);
+				Assert.Equal("ShowClock", ((OsdButton)ControlById(home, 11)).ScriptFunction);
+				Assert.Equal(new OsdColor(0xff123456), ((OsdLabel)ControlById(home, 2)).ShadowColor);
+
+				Call(form, "LoadPage", home);
+				Assert.Equal(13, Field<ListView>(form, "ObjectsList").Items.Count);
+			}
+		}
+
+		[Fact]
+		public void SavedPageKeepsKeysAndLoadsBack()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, "Images"));
+			foreach (string file in Directory.GetFiles(SampleSkinPath))
+				File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+
+			LoadShippedLists();
+			using (MainForm form = new MainForm())
+			{
+				Call(form, "LoadSkin", dir);
+				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
+				home.Save(Field<SkinData>(form, "skinData"));
+
+				string xml = File.ReadAllText(Path.Combine(dir, "myhome.xml"));
+				Assert.Contains("<action>111</action>", xml);
+				Assert.Contains("<hyperlink>MyVolume</hyperlink>", xml);
+
+				home.Load();
+				Assert.Equal("OSD-Menu", ((OsdButton)ControlById(home, 10)).Action);
+				Assert.Equal(new OsdColor(0xff123456), ((OsdLabel)ControlById(home, 2)).ShadowColor);
+				Assert.Equal(13, home.ObjectCount);
+			}
+		}
+	}
+}
