@@ -57,9 +57,9 @@ namespace DvbViewerSkinner
 			// 
 			this.MyCloseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.MyCloseButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.MyCloseButton.Location = new System.Drawing.Point(177, 70);
+			this.MyCloseButton.Location = new System.Drawing.Point(152, 70);
 			this.MyCloseButton.Name = "MyCloseButton";
-			this.MyCloseButton.Size = new System.Drawing.Size(95, 23);
+			this.MyCloseButton.Size = new System.Drawing.Size(120, 23);
 			this.MyCloseButton.TabIndex = 2;
 			this.MyCloseButton.Text = "Schließen";
 			this.MyCloseButton.UseVisualStyleBackColor = true;

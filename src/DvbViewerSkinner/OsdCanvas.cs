@@ -108,19 +108,12 @@ namespace DvbViewerSkinner
 
         #region GetKeyState
 
-        private enum VirtualKeyCodes
-        {
-            VK_SHIFT = 0x10, VK_CONTROL = 0x11
-        }
-        [DllImport("user32.dll", EntryPoint = "GetKeyState")]
-        static extern short GetKeyState(VirtualKeyCodes nVirtKey);
-
         /// <summary>
-        /// The high bit of GetKeyState means the key is down at the time the current message was
-        /// made. This lets the mouse handlers read modifier state without key events.
+        /// Control.ModifierKeys gives the modifier state at the time of the call. This lets the
+        /// mouse handlers read modifier state without key events.
         /// </summary>
-        static bool IsCtrlKeyDown { get { return (GetKeyState(VirtualKeyCodes.VK_CONTROL) & 0x8000) != 0; } }
-        static bool IsShiftKeyDown { get { return (GetKeyState(VirtualKeyCodes.VK_SHIFT) & 0x8000) != 0; } }
+        static bool IsCtrlKeyDown { get { return (Control.ModifierKeys & Keys.Control) != 0; } }
+        static bool IsShiftKeyDown { get { return (Control.ModifierKeys & Keys.Shift) != 0; } }
 
         #endregion
 
@@ -1384,11 +1377,13 @@ namespace DvbViewerSkinner
 
             if (backgroundImage != null)
             {
-                // The transform set here for the background image only applies during background
-                // painting. OnPaint sets its own scale.
+                // The transform set here for the background image is undone afterwards, because
+                // OnPaint may get the same Graphics and sets its own scale.
+                GraphicsState state = e.Graphics.Save();
                 e.Graphics.ScaleTransform(zoomFactor * (widescreenSimulation ? 1.3333334f : 1), zoomFactor);
                 Rectangle rect = new Rectangle(new Point(), backgroundImage.Size);
                 e.Graphics.DrawImage(backgroundImage, rect, rect, GraphicsUnit.Pixel);
+                e.Graphics.Restore(state);
             }
         }
 

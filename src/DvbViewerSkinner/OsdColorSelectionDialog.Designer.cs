@@ -145,9 +145,9 @@ namespace DvbViewerSkinner
 			// MyOKButton
 			// 
 			this.MyOKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.MyOKButton.Location = new System.Drawing.Point(88, 124);
+			this.MyOKButton.Location = new System.Drawing.Point(68, 124);
 			this.MyOKButton.Name = "MyOKButton";
-			this.MyOKButton.Size = new System.Drawing.Size(75, 23);
+			this.MyOKButton.Size = new System.Drawing.Size(85, 23);
 			this.MyOKButton.TabIndex = 9;
 			this.MyOKButton.Text = "OK";
 			this.MyOKButton.UseVisualStyleBackColor = true;
@@ -155,9 +155,9 @@ namespace DvbViewerSkinner
 			// MyCancelButton
 			// 
 			this.MyCancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.MyCancelButton.Location = new System.Drawing.Point(169, 124);
+			this.MyCancelButton.Location = new System.Drawing.Point(159, 124);
 			this.MyCancelButton.Name = "MyCancelButton";
-			this.MyCancelButton.Size = new System.Drawing.Size(75, 23);
+			this.MyCancelButton.Size = new System.Drawing.Size(85, 23);
 			this.MyCancelButton.TabIndex = 10;
 			this.MyCancelButton.Text = "Abbrechen";
 			this.MyCancelButton.UseVisualStyleBackColor = true;

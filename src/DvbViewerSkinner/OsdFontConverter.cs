@@ -100,6 +100,42 @@ namespace DvbViewerSkinner
             return new OsdFont((string)fontNameConverter.ConvertFrom(context, culture, fontName), (int)fontSize, bold, italic, underline);
         }
 
+        public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+        {
+            if (destinationType == null)
+            {
+                throw new ArgumentNullException("destinationType");
+            }
+            if (destinationType == typeof(string) && value is OsdFont)
+            {
+                // The format that ConvertFrom reads: <fontName>, <fontSize>pt[, <style>]. An
+                // empty font gives an empty string.
+                OsdFont font = (OsdFont)value;
+                if (font.IsEmpty)
+                {
+                    return "";
+                }
+                if (culture == null)
+                {
+                    culture = System.Globalization.CultureInfo.CurrentCulture;
+                }
+                string sep = culture.TextInfo.ListSeparator[0] + " ";
+                string style = ((font.Bold ? " fett" : "") + (font.Italic ? " kursiv" : "") + (font.Underline ? " unterstreichen" : "")).Trim();
+                return font.FamilyName + sep + font.Size + "pt" + (style.Length > 0 ? sep + style : "");
+            }
+            if (destinationType == typeof(InstanceDescriptor) && value is OsdFont)
+            {
+                OsdFont font = (OsdFont)value;
+                MemberInfo member = typeof(OsdFont).GetConstructor(new Type[] { typeof(string), typeof(int), typeof(bool), typeof(bool), typeof(bool) });
+                if (member != null)
+                {
+                    return new InstanceDescriptor(member, new object[] { font.FamilyName, font.Size, font.Bold, font.Italic, font.Underline });
+                }
+            }
+
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+
         public override object CreateInstance(ITypeDescriptorContext context, IDictionary propertyValues)
         {
             if (propertyValues == null)

@@ -77,6 +77,7 @@ namespace DvbViewerSkinner
 			// 
 			// VariablesGrid
 			// 
+			this.VariablesGrid.AllowUserToAddRows = false;
 			this.VariablesGrid.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
 			this.VariablesGrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.VariablesGrid.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.None;

@@ -68,7 +68,7 @@ namespace DvbViewerSkinner
 
 		private void UpdateVariables()
 		{
-			Dictionary<string, string> values = DvbViewerConnection.Instance.GetData(FilterText.Text);
+			Dictionary<string, string> values = DvbViewerConnection.Instance.GetData(FilterText.Text) ?? new Dictionary<string, string>();
 
 			List<string> keyList = new List<string>(values.Keys);
 			keyList.Sort(CaselessStringComparer);

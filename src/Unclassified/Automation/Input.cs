@@ -28,7 +28,8 @@ namespace Unclassified.Automation
 
 		/// <summary>
 		/// Sends keystrokes through the X server's XTEST extension. A character that the keyboard
-		/// map lacks is mapped to a free key code for the time of its keystroke.
+		/// map lacks is mapped to a free key code, which keeps it: the receiving program reads the
+		/// map only when it handles the event.
 		/// </summary>
 		private static class XTest
 		{
@@ -88,8 +89,6 @@ namespace Unclassified.Automation
 							XChangeKeyboardMapping(display, spare, 1, new IntPtr[] { keysym }, 1);
 							XSync(display, false);
 							Stroke(display, spare);
-							XSync(display, false);
-							XChangeKeyboardMapping(display, spare, 1, new IntPtr[] { IntPtr.Zero }, 1);
 						}
 					}
 					XSync(display, false);

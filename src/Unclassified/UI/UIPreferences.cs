@@ -9,8 +9,8 @@ namespace Unclassified.UI
 	public static class UIPreferences
 	{
 		/// <summary>
-		/// Gives the control and each child that uses the old font the new font. A child with a
-		/// font of its own in the old font's family keeps its size and style relative to it.
+		/// Gives the control and each child that uses the old font a copy of the new font. A child
+		/// with a font of its own in the old font's family keeps its size and style relative to it.
 		/// </summary>
 		public static void UpdateFont(Control control, Font oldFont, Font newFont)
 		{
@@ -21,7 +21,8 @@ namespace Unclassified.UI
 			}
 			if (control.Font.Equals(oldFont))
 			{
-				control.Font = newFont;
+				// Each control gets a font instance of its own, which it may dispose.
+				control.Font = new Font(newFont, newFont.Style);
 			}
 			else if (control.Font.FontFamily.Equals(oldFont.FontFamily))
 			{
