@@ -138,16 +138,16 @@ namespace DvbViewerSkinner
 			this.PreviewPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.PreviewPanel.Location = new System.Drawing.Point(146, 12);
 			this.PreviewPanel.Name = "PreviewPanel";
-			this.PreviewPanel.Size = new System.Drawing.Size(98, 98);
+			this.PreviewPanel.Size = new System.Drawing.Size(114, 98);
 			this.PreviewPanel.TabIndex = 8;
 			this.PreviewPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.PreviewPanel_Paint);
 			// 
 			// MyOKButton
 			// 
 			this.MyOKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.MyOKButton.Location = new System.Drawing.Point(68, 124);
+			this.MyOKButton.Location = new System.Drawing.Point(64, 124);
 			this.MyOKButton.Name = "MyOKButton";
-			this.MyOKButton.Size = new System.Drawing.Size(85, 23);
+			this.MyOKButton.Size = new System.Drawing.Size(95, 23);
 			this.MyOKButton.TabIndex = 9;
 			this.MyOKButton.Text = "OK";
 			this.MyOKButton.UseVisualStyleBackColor = true;
@@ -155,9 +155,9 @@ namespace DvbViewerSkinner
 			// MyCancelButton
 			// 
 			this.MyCancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.MyCancelButton.Location = new System.Drawing.Point(159, 124);
+			this.MyCancelButton.Location = new System.Drawing.Point(165, 124);
 			this.MyCancelButton.Name = "MyCancelButton";
-			this.MyCancelButton.Size = new System.Drawing.Size(85, 23);
+			this.MyCancelButton.Size = new System.Drawing.Size(95, 23);
 			this.MyCancelButton.TabIndex = 10;
 			this.MyCancelButton.Text = "Abbrechen";
 			this.MyCancelButton.UseVisualStyleBackColor = true;
@@ -167,7 +167,7 @@ namespace DvbViewerSkinner
 			this.AcceptButton = this.MyOKButton;
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.CancelButton = this.MyCancelButton;
-			this.ClientSize = new System.Drawing.Size(256, 159);
+			this.ClientSize = new System.Drawing.Size(272, 159);
 			this.Controls.Add(this.MyCancelButton);
 			this.Controls.Add(this.MyOKButton);
 			this.Controls.Add(this.PreviewPanel);
