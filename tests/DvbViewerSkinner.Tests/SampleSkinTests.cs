@@ -86,6 +86,35 @@ namespace DvbViewerSkinner.Tests
 		}
 
 		[Fact]
+		public void CanvasAtHalfZoomDrawsAndSelectsInPageCoordinates()
+		{
+			LoadShippedLists();
+			using (MainForm form = new MainForm())
+			{
+				Call(form, "LoadSkin", SampleSkinPath);
+				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
+				Call(form, "LoadPage", home);
+				OsdCanvas canvas = Field<OsdCanvas>(form, "OsdCanvas");
+				canvas.ZoomFactor = 0.5f;
+				canvas.Size = new System.Drawing.Size(360, 288);
+
+				// Button 10 (60, 110, 250 x 40) shows its orange focus image, halved with the page
+				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(360, 288))
+				{
+					canvas.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, 360, 288));
+					System.Drawing.Color pixel = bitmap.GetPixel(92, 65);
+					Assert.Equal(230, pixel.R);
+					Assert.Equal(160, pixel.G);
+				}
+
+				// A click there selects it, with the modifier keys read as the canvas reads them
+				MethodInfo mouseDown = typeof(OsdCanvas).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+				mouseDown.Invoke(canvas, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 92, 65, 0) });
+				Assert.Equal(10, canvas.SelectedOsdControls.Single().ControlID);
+			}
+		}
+
+		[Fact]
 		public void SavedPageKeepsKeysAndLoadsBack()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
