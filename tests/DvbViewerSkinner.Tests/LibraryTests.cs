@@ -66,6 +66,9 @@ namespace DvbViewerSkinner.Tests
 		[Fact]
 		public void DelayedCallFiresOnceAfterSeveralResets()
 		{
+			// Under Mono a thread gets its message queue here; a timer started on a thread that
+			// has none yet, after another thread ran a message loop, may never fire.
+			Application.DoEvents();
 			List<bool> calls = new List<bool>();
 			DelayedCall<bool> dc = DelayedCall<bool>.Create(calls.Add, true, 50);
 			for (int i = 0; i < 5; i++)
@@ -81,6 +84,7 @@ namespace DvbViewerSkinner.Tests
 		[Fact]
 		public void AnimationEndsOnTheExactEndValue()
 		{
+			Application.DoEvents();   // see DelayedCallFiresOnceAfterSeveralResets
 			List<int> values = new List<int>();
 			bool finished = false;
 			new Animation(AnimationTypes.Callback, null, -33, t => finished = true, 100, (t, v) => values.Add(v), 150);
