@@ -208,8 +208,8 @@ namespace DvbViewerSkinner
 		{
 			try
 			{
-				// Any COMException counts as not running. Other exceptions reach the constructor's
-				// catch.
+				// Any COMException, or Mono's NotImplementedException, counts as not running. Other
+				// exceptions reach the constructor's catch.
 				Marshal.GetActiveObject("DVBViewerServer.DVBViewer");
 				return true;
 			}
@@ -224,6 +224,11 @@ namespace DvbViewerSkinner
 				{
 					return false;
 				}
+			}
+			catch (NotImplementedException)
+			{
+				// Mono has no COM and throws this instead of a COMException.
+				return false;
 			}
 		}
 
@@ -258,6 +263,11 @@ namespace DvbViewerSkinner
 				{
 					return null;
 				}
+			}
+			catch (NotImplementedException)
+			{
+				// Mono has no COM and throws this instead of a COMException.
+				return new DVBViewerClass();
 			}
 		}
 	}

@@ -2240,13 +2240,13 @@ namespace DvbViewerSkinner
 
         /// <summary>
         /// Animation step. value is the zoom in percent, and the canvas size is derived from the
-        /// skin size. For example, 720×576 at 150 gives 1080×864. The widescreen factor is not
-        /// applied in this step.
+        /// skin size. For example, 720×576 at 150 gives 1080×864, the width stretched by 4/3 with
+        /// widescreen simulation.
         /// </summary>
         private void ZoomAnimation_Callback(object target, int value)
         {
             this.OsdCanvas.ZoomFactor = (float)value / 100f;
-            this.OsdCanvas.Width = (int)Math.Round((double)this.skinData.Size.Width * (double)value / 100.0);
+            this.OsdCanvas.Width = (int)Math.Round((double)((float)this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f)));
             this.OsdCanvas.Height = (int)Math.Round((double)this.skinData.Size.Height * (double)value / 100.0);
             this.OsdCanvas.Parent.Invalidate();
         }
@@ -2257,7 +2257,7 @@ namespace DvbViewerSkinner
             // example, going from 0.5 to 1 gives 50. The starting value is the current zoom
             // rounded to whole percent. No animation is started when the zoom is already at the
             // target.
-            int num = (int)(100f * (1f - this.OsdCanvas.ZoomFactor));
+            int num = (int)Math.Round(100f * (1f - this.OsdCanvas.ZoomFactor));
             if (num != 0)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
@@ -2273,7 +2273,7 @@ namespace DvbViewerSkinner
 
         private void ViewZoomHalfMenu_Click(object sender, EventArgs e)
         {
-            int num = (int)(100f * (0.5f - this.OsdCanvas.ZoomFactor));
+            int num = (int)Math.Round(100f * (0.5f - this.OsdCanvas.ZoomFactor));
             if (num != 0)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
@@ -2289,7 +2289,7 @@ namespace DvbViewerSkinner
 
         private void ViewZoomDoubleMenu_Click(object sender, EventArgs e)
         {
-            int num = (int)(100f * (2f - this.OsdCanvas.ZoomFactor));
+            int num = (int)Math.Round(100f * (2f - this.OsdCanvas.ZoomFactor));
             if (num != 0)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
@@ -2310,9 +2310,9 @@ namespace DvbViewerSkinner
         private void ViewZoomDecreaseMenu_Click(object sender, EventArgs e)
         {
             int num = -10;
-            this.ViewZoomOriginalMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f + num == 100f);
-            this.ViewZoomHalfMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f + num == 50f);
-            this.ViewZoomDoubleMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f + num == 200f);
+            this.ViewZoomOriginalMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 100);
+            this.ViewZoomHalfMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 50);
+            this.ViewZoomDoubleMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 200);
             if (this.OsdCanvas.ZoomFactor > 0.2f)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
@@ -2329,9 +2329,9 @@ namespace DvbViewerSkinner
         private void ViewZoomIncreaseMenu_Click(object sender, EventArgs e)
         {
             int num = 10;
-            this.ViewZoomOriginalMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f + num == 100f);
-            this.ViewZoomHalfMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f + num == 50f);
-            this.ViewZoomDoubleMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f + num == 200f);
+            this.ViewZoomOriginalMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 100);
+            this.ViewZoomHalfMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 50);
+            this.ViewZoomDoubleMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 200);
             if (this.OsdCanvas.ZoomFactor < 3f)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
@@ -4010,14 +4010,14 @@ namespace DvbViewerSkinner
         }
 
         /// <summary>
-        /// The 4/3 widescreen stretch, for example 720 becoming 960. The width is recomputed from
-        /// the skin size without the zoom factor.
+        /// The 4/3 widescreen stretch, for example 720 becoming 960 at zoom 1. The width is
+        /// recomputed from the skin size and the zoom factor.
         /// </summary>
         private void ViewZoomWidescreenMenu_Click(object sender, EventArgs e)
         {
             this.ViewZoomWidescreenMenu.Checked = !this.ViewZoomWidescreenMenu.Checked;
             this.OsdCanvas.WidescreenSimulation = this.ViewZoomWidescreenMenu.Checked;
-            this.OsdCanvas.Width = (int)((float)this.skinData.Size.Width * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f));
+            this.OsdCanvas.Width = (int)Math.Round((double)((float)this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f)));
         }
 
         /// <summary>
@@ -4104,9 +4104,9 @@ namespace DvbViewerSkinner
             {
                 this.page.Controls.Add(osdControl4);
             }
+            this.FillObjectsList(false);
             this.SetCheckedControls();
             this.OsdCanvas.ResetSelection(list);
-            this.FillObjectsList(false);
         }
 
         private void ViewResolveVariablesMenu_Click(object sender, EventArgs e)

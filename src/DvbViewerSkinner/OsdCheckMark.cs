@@ -190,9 +190,8 @@ namespace DvbViewerSkinner
 			// is painted in the preview.
 			if (label.TextAlign == ContentAlignment.TopLeft || label.TextAlign == ContentAlignment.MiddleLeft || label.TextAlign == ContentAlignment.BottomLeft) {
 				Label.Location = new Point();
-				// Placed using Label.Width before the size is set further down, so this uses the
-				// label width left over from earlier.
-				CheckedImage.Location = new Point(Label.Width, 0);
+				// Placed after the label, whose width is set further down.
+				CheckedImage.Location = new Point(Width - ImageWidth, 0);
 			} else {
 				CheckedImage.Location = new Point();
 				Label.Location = new Point(ImageWidth, 0);

@@ -216,8 +216,9 @@ namespace DvbViewerSkinner
             this.outline = Common.GetXmlBool(xel, "outline", realDefaultValue.Outline);
             this.outlineColor = Common.GetXmlColor(xel, "outlinecolor", realDefaultValue.OutlineColor);
             this.shadow = Common.GetXmlBool(xel, "shadow", realDefaultValue.Shadow);
-            // ToXmlLocal writes "Shadowcolor"; Common.ReadXmlFile lowercases element names.
-            this.shadowColor = Common.GetXmlColor(xel, "shadowcolor", realDefaultValue.ShadowColor);
+            // ToXmlLocal writes "Shadowcolor", which Common.ReadXmlFile lowercases in a file but
+            // which Duplizieren reads as written.
+            this.shadowColor = Common.GetXmlColor(xel, "shadowcolor|Shadowcolor", realDefaultValue.ShadowColor);
             this.shadowOffset.X = Common.GetXmlInt(xel, "shadowx", realDefaultValue.ShadowOffset.X);
             this.shadowOffset.Y = Common.GetXmlInt(xel, "shadowy", realDefaultValue.ShadowOffset.Y);
             // Alignment is read from two attributes, one per axis, and combined into one

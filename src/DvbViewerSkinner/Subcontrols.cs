@@ -922,8 +922,9 @@ namespace DvbViewerSkinner
             this.outlineColor 
                 = Common.GetXmlColor(xel, "outlinecolor", DefaultLabel.OutlineColor);
             this.shadow = Common.GetXmlBool(xel, "shadow", DefaultLabel.Shadow);
-            // ToXmlLocal writes "Shadowcolor"; Common.ReadXmlFile lowercases element names.
-            this.shadowColor = Common.GetXmlColor(xel, "shadowcolor", DefaultLabel.ShadowColor);
+            // ToXmlLocal writes "Shadowcolor", which Common.ReadXmlFile lowercases in a file but
+            // which Duplizieren reads as written.
+            this.shadowColor = Common.GetXmlColor(xel, "shadowcolor|Shadowcolor", DefaultLabel.ShadowColor);
             this.shadowOffset.X = Common.GetXmlInt(xel, "shadowx", DefaultLabel.ShadowOffset.X);
             this.shadowOffset.Y = Common.GetXmlInt(xel, "shadowy", DefaultLabel.ShadowOffset.Y);
 

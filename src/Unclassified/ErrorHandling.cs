@@ -9,7 +9,8 @@ namespace Unclassified
 	public static class ErrorHandling
 	{
 		/// <summary>
-		/// Tells the user what happened: where, the exception type, its message and stack trace.
+		/// Tells the user what happened: where, the exception type, its message and the first
+		/// lines of the stack trace, so that the box fits on the screen.
 		/// </summary>
 		/// <param name="ex">The exception, or null if it is not known.</param>
 		/// <param name="context">Where the exception was caught.</param>
@@ -19,7 +20,10 @@ namespace Unclassified
 			if (ex == null)
 				text += "Unbekannte Ausnahme.";
 			else
-				text += ex.GetType().FullName + ": " + ex.Message + "\n\n" + ex.StackTrace;
+			{
+				string[] lines = (ex.StackTrace ?? "").Split('\n');
+				text += ex.GetType().FullName + ": " + ex.Message + "\n\n" + string.Join("\n", lines, 0, Math.Min(lines.Length, 10));
+			}
 			MessageBox.Show(text, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 	}

@@ -18,7 +18,7 @@ namespace DvbViewerSkinner.Tests
 		}
 
 		[Fact]
-		public void FontDialogAndVariablesWindowOpenWithoutAViewer()
+		public void FontDialogOpensWithItsFont()
 		{
 			OsdFont font = new OsdFont("DejaVu Sans", 20, true);
 			using (OsdFontSelectionDialog dialog = new OsdFontSelectionDialog(font, null))
@@ -29,11 +29,27 @@ namespace DvbViewerSkinner.Tests
 				// The preview disposes its old font, which must not be the dialog's own
 				Assert.True(dialog.Font.GetHeight() > 0);
 			}
-			using (VariablesForm form = new VariablesForm())
+		}
+
+		[Fact]
+		public void InfoWithDelayClosesOnlyAfterItsCountdown()
+		{
+			Application.DoEvents();   // see LibraryTests.DelayedCallFiresOnceAfterSeveralResets
+			using (AboutForm about = new AboutForm())
 			{
-				form.Show();
+				about.Show();
+				about.SetDelay();
+				about.Close();
 				Application.DoEvents();
-				Assert.Equal(0, SampleSkinTests.Field<DataGridView>(form, "VariablesGrid").RowCount);
+				Assert.True(about.Visible);
+				Button close = SampleSkinTests.Field<Button>(about, "MyCloseButton");
+				Assert.False(close.Enabled);
+
+				LibraryTests.PumpUntil(() => close.Enabled, 8000);
+				Assert.True(close.Enabled);
+				about.Close();
+				Application.DoEvents();
+				Assert.False(about.Visible);
 			}
 		}
 	}

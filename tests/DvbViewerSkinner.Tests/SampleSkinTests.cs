@@ -86,6 +86,32 @@ namespace DvbViewerSkinner.Tests
 		}
 
 		[Fact]
+		public void EveryControlOfTheSamplePagesIsDrawnTheCheckImageBesideItsText()
+		{
+			LoadShippedLists();
+			using (MainForm form = new MainForm())
+			{
+				Call(form, "LoadSkin", SampleSkinPath);
+				foreach (SkinFileData page in Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Where(p => !p.IsReferences))
+				{
+					foreach (OsdControl control in page.Controls)
+					{
+						if (control is OsdCheckMark)
+						{
+							// The first paint puts the check image at the right end, after the text
+							System.Drawing.Bitmap bitmap = JobTests.Paint(control);
+							Assert.Equal(System.Drawing.Color.FromArgb(230, 160, 20), bitmap.GetPixel(control.Left + control.Width - 15, control.Top + 15));
+							Assert.NotEqual(System.Drawing.Color.FromArgb(230, 160, 20), bitmap.GetPixel(control.Left + 15, control.Top + 15));
+						}
+						Assert.True(JobTests.Pixels(JobTests.Paint(control), control.Rectangle).Count > 20, control + " is not drawn");
+					}
+				}
+				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
+				Assert.Equal(new System.Drawing.Rectangle(460, 40, 200, 50), home.Controls.OfType<OsdVideoWindow>().Single().Rectangle);
+			}
+		}
+
+		[Fact]
 		public void CanvasAtHalfZoomDrawsAndSelectsInPageCoordinates()
 		{
 			LoadShippedLists();

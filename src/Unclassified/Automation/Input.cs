@@ -99,8 +99,12 @@ namespace Unclassified.Automation
 				}
 			}
 
+			/// <summary>
+			/// Releases the key first: a press of a key that the user still holds down is lost.
+			/// </summary>
 			private static void Stroke(IntPtr display, byte keycode)
 			{
+				XTestFakeKeyEvent(display, keycode, false, IntPtr.Zero);
 				XTestFakeKeyEvent(display, keycode, true, IntPtr.Zero);
 				XTestFakeKeyEvent(display, keycode, false, IntPtr.Zero);
 			}
