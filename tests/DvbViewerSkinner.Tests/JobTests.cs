@@ -39,7 +39,7 @@ namespace DvbViewerSkinner.Tests
 		{
 			LoadShippedLists();
 			Application.DoEvents();
-			MainForm form = new MainForm();
+			MainForm form = NewMainForm();
 			form.Show();
 			Call(form, "LoadSkin", CopySampleSkin());
 			Dictionary<SkinFileData, TreeNode> nodes = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes");

@@ -31,6 +31,21 @@ namespace DvbViewerSkinner.Tests
 			return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
 		}
 
+		/// <summary>
+		/// A main window whose delayed list and grid updates stop when it is disposed, as they do
+		/// when the program ends; otherwise they would fire on disposed controls in a later test.
+		/// </summary>
+		internal static MainForm NewMainForm()
+		{
+			MainForm form = new MainForm();
+			form.Disposed += (s, e) =>
+			{
+				Field<Unclassified.DelayedCall>(form, "fillObjectsDc").Dispose();
+				Field<Unclassified.DelayedCall>(form, "refreshPropertiesDc").Dispose();
+			};
+			return form;
+		}
+
 		private static OsdControl ControlById(SkinFileData page, int id)
 		{
 			return page.Controls.Single(c => c.ControlID == id && !(c is OsdVideoWindow));
@@ -60,7 +75,7 @@ namespace DvbViewerSkinner.Tests
 			Assert.Equal("Ton", Common.Hyperlinks["MyVolume"]);
 			Assert.Contains("ShowClock", Common.ScriptFunctions.Keys);
 
-			using (MainForm form = new MainForm())
+			using (MainForm form = NewMainForm())
 			{
 				Call(form, "LoadSkin", SampleSkinPath);
 				Dictionary<SkinFileData, TreeNode> pages = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes");
@@ -89,7 +104,7 @@ namespace DvbViewerSkinner.Tests
 		public void EveryControlOfTheSamplePagesIsDrawnTheCheckImageBesideItsText()
 		{
 			LoadShippedLists();
-			using (MainForm form = new MainForm())
+			using (MainForm form = NewMainForm())
 			{
 				Call(form, "LoadSkin", SampleSkinPath);
 				foreach (SkinFileData page in Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Where(p => !p.IsReferences))
@@ -115,7 +130,7 @@ namespace DvbViewerSkinner.Tests
 		public void CanvasAtHalfZoomDrawsAndSelectsInPageCoordinates()
 		{
 			LoadShippedLists();
-			using (MainForm form = new MainForm())
+			using (MainForm form = NewMainForm())
 			{
 				Call(form, "LoadSkin", SampleSkinPath);
 				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
@@ -149,7 +164,7 @@ namespace DvbViewerSkinner.Tests
 				File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
 
 			LoadShippedLists();
-			using (MainForm form = new MainForm())
+			using (MainForm form = NewMainForm())
 			{
 				Call(form, "LoadSkin", dir);
 				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
