@@ -148,8 +148,11 @@ namespace DvbViewerSkinner.Tests
 			List<int> pixels = new List<int>();
 			for (int x = r.Left; x < r.Right; x += 2)
 				for (int y = r.Top; y < r.Bottom; y += 2)
-					if (bitmap.GetPixel(x, y).A > 0)
-						pixels.Add(bitmap.GetPixel(x, y).ToArgb());
+				{
+					Color pixel = bitmap.GetPixel(x, y);
+					if (pixel.A > 0)
+						pixels.Add(pixel.ToArgb());
+				}
 			return pixels;
 		}
 

@@ -111,14 +111,16 @@ namespace DvbViewerSkinner.Tests
 				{
 					foreach (OsdControl control in page.Controls)
 					{
-						if (control is OsdCheckMark)
+						using (System.Drawing.Bitmap bitmap = JobTests.Paint(control))
 						{
-							// The first paint puts the check image at the right end, after the text
-							System.Drawing.Bitmap bitmap = JobTests.Paint(control);
-							Assert.Equal(System.Drawing.Color.FromArgb(230, 160, 20), bitmap.GetPixel(control.Left + control.Width - 15, control.Top + 15));
-							Assert.NotEqual(System.Drawing.Color.FromArgb(230, 160, 20), bitmap.GetPixel(control.Left + 15, control.Top + 15));
+							if (control is OsdCheckMark)
+							{
+								// The first paint puts the check image at the right end, after the text
+								Assert.Equal(System.Drawing.Color.FromArgb(230, 160, 20), bitmap.GetPixel(control.Left + control.Width - 15, control.Top + 15));
+								Assert.NotEqual(System.Drawing.Color.FromArgb(230, 160, 20), bitmap.GetPixel(control.Left + 15, control.Top + 15));
+							}
+							Assert.True(JobTests.Pixels(bitmap, control.Rectangle).Count > 20, control + " is not drawn");
 						}
-						Assert.True(JobTests.Pixels(JobTests.Paint(control), control.Rectangle).Count > 20, control + " is not drawn");
 					}
 				}
 				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
@@ -158,10 +160,7 @@ namespace DvbViewerSkinner.Tests
 		[Fact]
 		public void SavedPageKeepsKeysAndLoadsBack()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(dir, "Images"));
-			foreach (string file in Directory.GetFiles(SampleSkinPath))
-				File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+			string dir = JobTests.CopySampleSkin();
 
 			LoadShippedLists();
 			using (MainForm form = NewMainForm())
