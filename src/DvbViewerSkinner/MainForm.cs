@@ -2304,8 +2304,8 @@ namespace DvbViewerSkinner
         }
 
         /// <summary>
-        /// Zoom steps by 10 percentage points. The step is skipped once the zoom is at or below 20
-        /// percent, but the stored setting and the menu checks still move by the step.
+        /// Zoom steps by 10 percentage points. The step, and with it the stored setting, is skipped
+        /// once the zoom is at or below 20 percent.
         /// </summary>
         private void ViewZoomDecreaseMenu_Click(object sender, EventArgs e)
         {
@@ -2316,10 +2316,10 @@ namespace DvbViewerSkinner
             if (this.OsdCanvas.ZoomFactor > 0.2f)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
-            }
-            if (this.windowSettingsLoaded)
-            {
-                this.settings.Set("view.zoom", (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)) + num);
+                if (this.windowSettingsLoaded)
+                {
+                    this.settings.Set("view.zoom", (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)) + num);
+                }
             }
         }
 
@@ -2335,10 +2335,10 @@ namespace DvbViewerSkinner
             if (this.OsdCanvas.ZoomFactor < 3f)
             {
                 Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
-            }
-            if (this.windowSettingsLoaded)
-            {
-                this.settings.Set("view.zoom", (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)) + num);
+                if (this.windowSettingsLoaded)
+                {
+                    this.settings.Set("view.zoom", (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)) + num);
+                }
             }
         }
 

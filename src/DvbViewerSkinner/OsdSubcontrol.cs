@@ -131,10 +131,11 @@ namespace DvbViewerSkinner
             // Read position and size.
             this.location.X = Common.GetXmlInt(xel, "x", 0);
             this.location.Y = Common.GetXmlInt(xel, "y", 0);
-            this.size.Width = Common.GetXmlInt(xel, "width", 0);
-            // Missing position or size attributes become 0 rather than being taken from the
-            // default element.
-            this.size.Height = Common.GetXmlInt(xel, "height", 0);
+            // Missing position attributes become 0; a missing size is taken from the default
+            // element, as the writers leave out the sizes that their SerializeWidth and
+            // SerializeHeight exclude.
+            this.size.Width = Common.GetXmlInt(xel, "width", defaultValue != null ? defaultValue.size.Width : 0);
+            this.size.Height = Common.GetXmlInt(xel, "height", defaultValue != null ? defaultValue.size.Height : 0);
 
             // Read basic information.
             this.description = Common.GetXmlString(xel, "description", "");

@@ -277,6 +277,10 @@ namespace DvbViewerSkinner.Tests
 					zoom("ViewZoomDecreaseMenu");
 				Assert.Equal(0.5f, canvas.ZoomFactor);
 				Assert.True(Field<ToolStripMenuItem>(form, "ViewZoomHalfMenu").Checked);
+				for (int i = 0; i < 4; i++)
+					zoom("ViewZoomDecreaseMenu");
+				Assert.Equal(0.2f, canvas.ZoomFactor);
+				Assert.Equal(20, settings.GetInt("view.zoom", 0));
 
 				zoom("ViewZoomDoubleMenu");
 				PerformClick(form, "ViewZoomWidescreenMenu");

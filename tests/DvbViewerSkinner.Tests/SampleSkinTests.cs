@@ -166,8 +166,11 @@ namespace DvbViewerSkinner.Tests
 			using (MainForm form = NewMainForm())
 			{
 				Call(form, "LoadSkin", dir);
-				SkinFileData home = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys.Single(p => p.FileName == "myhome.xml");
+				Dictionary<SkinFileData, TreeNode>.KeyCollection pages = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Keys;
+				SkinFileData home = pages.Single(p => p.FileName == "myhome.xml");
+				SkinFileData volume = pages.Single(p => p.FileName == "myvolume.xml");
 				home.Save(Field<SkinData>(form, "skinData"));
+				volume.Save(Field<SkinData>(form, "skinData"));
 
 				string xml = File.ReadAllText(Path.Combine(dir, "myhome.xml"));
 				Assert.Contains("<action>111</action>", xml);
@@ -177,6 +180,12 @@ namespace DvbViewerSkinner.Tests
 				Assert.Equal("OSD-Menu", ((OsdButton)ControlById(home, 10)).Action);
 				Assert.Equal(new OsdColor(0xff123456), ((OsdLabel)ControlById(home, 2)).ShadowColor);
 				Assert.Equal(13, home.ObjectCount);
+
+				// sizes that the writers leave out come from the templates
+				volume.Load();
+				Assert.Equal(30, ((OsdCheckMark)ControlById(home, 13)).CheckedImage.Height);
+				Assert.Equal(8, ((OsdIconButton)ControlById(home, 12)).LeftImage.Width);
+				Assert.Equal(6, ((OsdTickProgress)ControlById(volume, 4)).TickImage.Width);
 			}
 		}
 	}
