@@ -140,26 +140,26 @@ namespace DvbViewerSkinner
       if (MyEnvironment.Is64Bit)
       {
         // check 64bit
-        RegistryKey reg = Registry.ClassesRoot.OpenSubKey("Wow6432Node\\CLSID\\{D0B1ACAD-1190-4E6D-BD60-41DFA6A28E30}\\LocalServer32");
-        if (reg != null)
-        {
-          // The default value of the key holds the server's executable path; a missing or
-          // non-string value falls through to the default path.
-          string loc = reg.GetValue(null) as string;
-          if (loc != null)
-            return loc;
-        }
+        using (RegistryKey reg = Registry.ClassesRoot.OpenSubKey("Wow6432Node\\CLSID\\{D0B1ACAD-1190-4E6D-BD60-41DFA6A28E30}\\LocalServer32"))
+          if (reg != null)
+          {
+            // The default value of the key holds the server's executable path; a missing or
+            // non-string value falls through to the default path.
+            string loc = reg.GetValue(null) as string;
+            if (loc != null)
+              return loc;
+          }
       }
       else
       {
         // check 32bit
-        RegistryKey reg = Registry.ClassesRoot.OpenSubKey("CLSID\\{D0B1ACAD-1190-4E6D-BD60-41DFA6A28E30}\\LocalServer32");
-        if (reg != null)
-        {
-          string loc = reg.GetValue(null) as string;
-          if (loc != null)
-            return loc;
-        }
+        using (RegistryKey reg = Registry.ClassesRoot.OpenSubKey("CLSID\\{D0B1ACAD-1190-4E6D-BD60-41DFA6A28E30}\\LocalServer32"))
+          if (reg != null)
+          {
+            string loc = reg.GetValue(null) as string;
+            if (loc != null)
+              return loc;
+          }
       }
       // if not found assume default installation path
       return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "DVBViewer\\dvbviewer.exe");
@@ -732,10 +732,10 @@ namespace DvbViewerSkinner
       // file can be read, and SaveXmlFile writes it back with the same encoding.
       Encoding win1252 = Encoding.GetEncoding(28591);
       string xml = File.ReadAllText(fileName, win1252);
-      // Element names in start and end tags are lowercased, so all XPath lookups in this class can
-      // use lowercase names whatever case the skin file uses. Attribute names and text are left as
-      // they are.
-      xml = Regex.Replace(xml, "</?[A-Za-z0-9_-]+[ >]", m => m.Groups[0].Value.ToLowerInvariant());
+      // Element names in start and end tags are lowercased, whether whitespace, "/" or ">" follows
+      // them, so all XPath lookups in this class can use lowercase names whatever case the skin
+      // file uses. Attribute names and text are left as they are.
+      xml = Regex.Replace(xml, "</?[A-Za-z0-9_-]+[\\s/>]", m => m.Groups[0].Value.ToLowerInvariant());
       // With no resolver, external DTDs and entities are not fetched while loading.
       xdoc.XmlResolver = null;
       xdoc.LoadXml(xml);
@@ -756,10 +756,9 @@ namespace DvbViewerSkinner
 
     public static Image LoadImage(string fileName)
     {
-      // The stream is disposed when the method returns; GDI+ images created from a stream may need
-      // that stream for later drawing or saving.
-      using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
-        return Image.FromStream(fs);
+      // GDI+ needs the stream for the image's whole lifetime, so the file is read into a memory
+      // stream that stays with the image; the file itself is not kept open.
+      return Image.FromStream(new MemoryStream(File.ReadAllBytes(fileName)));
     }
 
     #region Font Names

@@ -2372,6 +2372,24 @@ namespace DvbViewerSkinner
 
         private void FileOpenMenu_Click(object sender, EventArgs e)
         {
+            // Unsaved changes are offered for saving first, as when the window closes. Cancel, or
+            // a save that leaves FileSaveMenu enabled, keeps the current skin open.
+            if (this.FileSaveMenu.Enabled)
+            {
+                DialogResult dialogResult = MessageBox.Show("Möchten Sie die Änderungen speichern?", "Speichern", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (dialogResult == DialogResult.Cancel)
+                {
+                    return;
+                }
+                if (dialogResult == DialogResult.Yes)
+                {
+                    this.FileSaveMenu_Click(null, null);
+                    if (this.FileSaveMenu.Enabled)
+                    {
+                        return;
+                    }
+                }
+            }
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             folderBrowserDialog.Description = "Wählen Sie das Verzeichnis aus, in dem das zu öffnende OSD-Skin gespeichert ist.";
             folderBrowserDialog.SelectedPath = Path.Combine(Path.GetDirectoryName(Common.GetDvbViewerPath()), "OSDSkins");
@@ -2540,9 +2558,9 @@ namespace DvbViewerSkinner
                 }
                 catch
                 {
-                    string innerText = node.SelectSingleNode("type").InnerText;
+                    string innerText = Common.GetXmlString((XmlElement)node, "type", "");
                     MessageBox.Show("Die Vorlagenseite (references.xml) enthält einen nicht unterstützten Objekttyp (" + innerText + "). Dieses Objekt wird nicht geladen. Die Darstellung der Skin-Seiten kann daher fehlerhaft sein. Die Vorlagenseite sollte nicht gespeichert werden, um Datenverlust zu vermeiden.", "Nicht unterstützter Objekttyp", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    return;
+                    continue;
                 }
             }
             // The references page always comes first in the list. Every other .xml file in the
@@ -2730,8 +2748,9 @@ namespace DvbViewerSkinner
             }
             // Opening the template page while other pages hold unsaved edits. Choosing No opens it
             // anyway. Choosing Cancel, or a save that leaves FileSaveMenu enabled (taken as a
-            // failed save), puts the tree selection back on the current page. That reselect calls
-            // back into this method with data equal to page, which returns at once.
+            // failed save), puts the tree selection back on the current page, or on the skin node
+            // when no page is shown. That reselect calls back into this method with data equal to
+            // page, which returns at once.
             if (data != null && data.IsReferences && flag)
             {
                 bool flag2 = false;
@@ -2750,7 +2769,7 @@ namespace DvbViewerSkinner
                 }
                 if (flag2)
                 {
-                    this.ProjectTree.SelectedNode = this.pageNodes[this.page];
+                    this.ProjectTree.SelectedNode = this.page != null ? this.pageNodes[this.page] : this.ProjectTree.Nodes[0];
                     return;
                 }
             }

@@ -299,6 +299,66 @@ namespace DvbViewerSkinner.Tests
 			}
 		}
 
+		/// <summary>
+		/// Runs the action while a timer answers each message box with the given button and closes
+		/// every other dialog; returns the message boxes' titles.
+		/// </summary>
+		internal static List<string> Answering(DialogResult answer, Action action)
+		{
+			Application.DoEvents();   // see LibraryTests.DelayedCallFiresOnceAfterSeveralResets
+			List<string> titles = new List<string>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+				{
+					if (dialog.GetType().Name != "MessageBoxForm")
+					{
+						dialog.Close();
+						continue;
+					}
+					titles.Add(dialog.Text);
+					// Mono's message box buttons carry the names of the results
+					dialog.Controls.OfType<Button>().First(b => b.Text == answer.ToString()).PerformClick();
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			return titles;
+		}
+
+		[Fact]
+		public void UnsavedEditsAreOfferedForSavingBeforeTheTemplatesOrAnotherSkinOpen()
+		{
+			SkinFileData page;
+			using (MainForm form = OpenPage("myhome.xml", out page))
+			{
+				TreeView tree = Field<TreeView>(form, "ProjectTree");
+				TreeNode skinNode = tree.Nodes[0];
+				Control(page, 2).Left = 70;
+				tree.SelectedNode = skinNode;
+				Application.DoEvents();
+
+				// Cancel on the template page while the skin node is shown goes back to it
+				TreeNode references = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes").Single(p => p.Key.IsReferences).Value;
+				Assert.Equal(new[] { "Speichern" }, Answering(DialogResult.Cancel, () => tree.SelectedNode = references));
+				Assert.Same(skinNode, tree.SelectedNode);
+				Assert.True(page.IsModified);
+
+				// Opening another skin saves first when Yes is chosen
+				Assert.Equal(new[] { "Speichern" }, Answering(DialogResult.Yes, () => PerformClick(form, "FileOpenMenu")));
+				Assert.False(page.IsModified);
+				Assert.Contains("<x>70</x>", File.ReadAllText(Path.Combine(page.Directory, "myhome.xml")));
+			}
+		}
+
 		[Fact]
 		public void SkinTestSavesThePageAndStartsTheViewerThatTheRegistryNames()
 		{

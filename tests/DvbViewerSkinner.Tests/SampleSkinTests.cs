@@ -101,6 +101,24 @@ namespace DvbViewerSkinner.Tests
 		}
 
 		[Fact]
+		public void TemplateThatCannotBeReadIsSkippedAndThePagesStillLoad()
+		{
+			string dir = JobTests.CopySampleSkin();
+			string references = Path.Combine(dir, "references.xml");
+			File.WriteAllText(references, File.ReadAllText(references).Replace("<controls>", "<controls><control><id>0</id></control>"));
+
+			LoadShippedLists();
+			using (MainForm form = NewMainForm())
+			{
+				List<string> titles = JobTests.Answering(DialogResult.OK, () => Call(form, "LoadSkin", dir));
+				Assert.Contains("Nicht unterstützter Objekttyp", titles);
+				Dictionary<SkinFileData, TreeNode> pages = Field<Dictionary<SkinFileData, TreeNode>>(form, "pageNodes");
+				Assert.Equal(3, pages.Count);
+				Assert.Equal(13, pages.Keys.Single(p => p.FileName == "myhome.xml").Controls.Count);
+			}
+		}
+
+		[Fact]
 		public void EveryControlOfTheSamplePagesIsDrawnTheCheckImageBesideItsText()
 		{
 			LoadShippedLists();
