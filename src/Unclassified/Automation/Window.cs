@@ -158,9 +158,11 @@ namespace Unclassified.Automation
 
       /// <summary>
       /// Stops at the first match, which the callback records on the search properties object.
+      /// A handle from an earlier search is cleared first, so only a window found now counts.
       /// </summary>
       private void Find()
       {
+         this.searchProperties.Handle = System.IntPtr.Zero;
          Window.EnumWindows((Window.EnumWindowsDelegate)EnumWindowsProcedure, 0);
          this.handle = this.searchProperties.Handle;
          if (this.handle == System.IntPtr.Zero)
@@ -281,17 +283,19 @@ namespace Unclassified.Automation
 
       public string GetExecutablePath()
       {
-         System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(this.ProcessId);
-         if (process == null)
-            return "";
+         using (System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(this.ProcessId))
+         {
+            if (process == null)
+               return "";
 
-         if (process.MainModule == null)
-            return "";
+            if (process.MainModule == null)
+               return "";
 
-         if (process.MainModule.FileName == null)
-            return "";
+            if (process.MainModule.FileName == null)
+               return "";
 
-         return process.MainModule.FileName;
+            return process.MainModule.FileName;
+         }
       }
    }
 }

@@ -109,6 +109,7 @@ namespace Unclassified.UI
 			// The line is centred horizontally, starting 4 px below the top and ending 6 px above
 			// the bottom. For an item 6 x 25 it runs at x = 3 from y = 4 to y = 19.
 			e.Graphics.DrawLine(colorPen, e.Item.Width / 2, 4, e.Item.Width / 2, e.Item.Height - 6);
+			colorPen.Dispose();
 		}
 
 
