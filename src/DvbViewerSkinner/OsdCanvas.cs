@@ -1493,7 +1493,8 @@ namespace DvbViewerSkinner
                                 {
                                     arrow.AddLine(-2, 0, 2, 0);
                                     var cap = new CustomLineCap(null, arrow);
-                                    pen.CustomEndCap = new AdjustableArrowCap(5, 5, true);
+                                    var arrowCap = new AdjustableArrowCap(5, 5, true);
+                                    pen.CustomEndCap = arrowCap;
                                     pen2.CustomEndCap = cap;
 
                                     Point p1, p2;
@@ -1564,6 +1565,7 @@ namespace DvbViewerSkinner
                                     }
 
                                     cap.Dispose();
+                                    arrowCap.Dispose();
                                 }
                             }
                         }

@@ -87,6 +87,15 @@ namespace DvbViewerSkinner
         /// </summary>
         public void ResetItems(IEnumerable<OsdControl> controls)
         {
+            // The previous controls are detached first, as in ClearItems.
+            foreach (OsdControl control in this)
+            {
+                control.PropertyChanged -= propHandler;
+                if (paintReqHandler != null)
+                {
+                    control.PaintRequested -= paintReqHandler;
+                }
+            }
             base.ClearItems();
             int i = 0;
             foreach (OsdControl control in controls)

@@ -171,6 +171,7 @@ namespace DvbViewerSkinner
                 // NoWrap with no trimming keeps a long family name on one line, clipped at the
                 // row's edge.
                 e.Graphics.DrawString(fam.Name, font, textBrush, e.Bounds, format);
+                format.Dispose();
             }
             
             // dispose of the font since it is unmanaged

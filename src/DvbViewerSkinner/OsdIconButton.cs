@@ -318,8 +318,8 @@ namespace DvbViewerSkinner
 			MiddleFocusImage.Size = new Size(Width - LeftFocusImage.Width - RightFocusImage.Width, Height);
 			MiddleFocusImage.Paint(g, Rectangle);
 
-			// The right edge starts one pixel past MiddleFocusImage.Right, so with the example
-			// widths it sits at 189 rather than 188, and its far side ends one pixel beyond Width.
+			// Right is the middle segment's last pixel, so the right edge starts just after it: at
+			// 188 with the example widths, and its last pixel, 199, is the button's last.
 			RightFocusImage.Location = new Point(MiddleFocusImage.Right + 1, 0);
 			RightFocusImage.Size = new Size(RightFocusImage.Width, Height);
 			RightFocusImage.Paint(g, Rectangle);

@@ -202,12 +202,13 @@ namespace DvbViewerSkinner
         }
 
         /// <summary>
-        /// Fires for changes, creation, deletion and renames of the watched file; dropping the
-        /// cache makes the next paint reload it or show the cross.
+        /// Fires for changes, creation, deletion and renames of the watched file, on a pool
+        /// thread; clearing the resolved name makes the next paint drop the cache and reload it
+        /// or show the cross.
         /// </summary>
         void imageWatcher_Changed(object sender, FileSystemEventArgs e)
         {
-            InvalidateImage();
+            prevResolvedName = null;
             OnPaintRequested();
         }
 

@@ -398,9 +398,9 @@ namespace DvbViewerSkinner
 
 			// A row is drawn only while the end of its slot, spacing included, stays below Height;
 			// with itemHeight 20, itemSpacing 5 and Height 80 rows 0 to 2 are drawn (75 < 80) and
-			// row 3 is not (100 >= 80). If itemHeight plus itemSpacing is zero or negative, the
-			// condition stays true for as long as Height is positive.
-			for (int i = 0; (i + 1) * (this.itemHeight + this.itemSpacing) < this.Height; ++i)
+			// row 3 is not (100 >= 80). If itemHeight plus itemSpacing is zero or negative, no row
+			// is drawn, as the rows would never reach Height.
+			for (int i = 0; this.itemHeight + this.itemSpacing > 0 && (i + 1) * (this.itemHeight + this.itemSpacing) < this.Height; ++i)
 			{
 				// Button location is relative to this.Rectangle, which is passed to Paint below.
 				this.Button.Location = new Point(0, i * (this.itemHeight + this.itemSpacing));

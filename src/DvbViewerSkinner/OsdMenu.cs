@@ -235,11 +235,12 @@ namespace DvbViewerSkinner
 			int adder = Button.Height + itemSpacing;
 			int itemsPainted = 0;
 			// The upper loop keeps going while at most 45% of a button sticks out above the top.
-			// With a button height of 30 it stops once upY drops below -13.
+			// With a button height of 30 it stops once upY drops below -13. A step of zero or less
+			// would never get there, so then only the selected button is painted.
 			int upY = centeredY - adder;
 			
 			// Paint buttons from above the center to the top
-			while (upY >= -(int)(Button.Height * 0.45)) {
+			while (adder > 0 && upY >= -(int)(Button.Height * 0.45)) {
 				Button.Location = new Point(paddingLeft, upY);
 				// Opacity is the button's bottom relative to half the height, so items fade toward
 				// the top edge. With Height 400, a bottom of 100 gives 0.5.
@@ -283,7 +284,8 @@ namespace DvbViewerSkinner
 			// Forced on regardless of anything the base loader read.
 			enabled = true;
 			
-			// Every attribute missing from the XML takes the default menu's value.
+			// Every attribute missing from the XML takes the default menu's value, except that a
+			// reference keeps the padding of 4 set above.
 			doAlpha = Common.GetXmlBool(xel, "doalpha", DefaultMenu.doAlpha);
 			fontName = Common.GetXmlString(xel, "smallfont", DefaultMenu.fontName);
 			// The font object is resolved from the name; the name itself is kept separately in
@@ -293,8 +295,8 @@ namespace DvbViewerSkinner
 			itemSpacing = Common.GetXmlInt(xel, "space", DefaultMenu.itemSpacing);
 			standalone = Common.GetXmlBool(xel, "standalone", DefaultMenu.standalone);
 			useHotZones = Common.GetXmlBool(xel, "usehotzones", DefaultMenu.useHotZones);
-			paddingLeft = Common.GetXmlInt(xel, "xoffset", DefaultMenu.paddingLeft);
-			paddingRight = Common.GetXmlInt(xel, "widthoffset", DefaultMenu.paddingRight);
+			paddingLeft = Common.GetXmlInt(xel, "xoffset", references ? paddingLeft : DefaultMenu.paddingLeft);
+			paddingRight = Common.GetXmlInt(xel, "widthoffset", references ? paddingRight : DefaultMenu.paddingRight);
 		}
 		
 		/// <summary>

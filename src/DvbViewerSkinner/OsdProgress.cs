@@ -161,7 +161,7 @@ namespace DvbViewerSkinner
             MiddleImage.Size = new Size(Math.Max(0, (int)Math.Round(Width * 0.4) - LeftImage.Width - RightImage.Width), Height);
             MiddleImage.Paint(g, Rectangle);
 
-            RightImage.Location = new Point(MiddleImage.Width, 0);
+            RightImage.Location = new Point(MiddleImage.Right + 1, 0);
             RightImage.Paint(g, Rectangle);
 
             Label.Location = new Point(0, 0);
@@ -192,6 +192,7 @@ namespace DvbViewerSkinner
             g.TextRenderingHint = TextRenderingHint.AntiAlias;
             g.DrawString(txt, font, brush, rect, sf);
             g.TextRenderingHint = trh;
+            sf.Dispose();
             font.Dispose();
             brush.Dispose();
         }

@@ -23,7 +23,7 @@ namespace DvbViewerSkinner {
 
 		protected OsdDirection direction;
 
-		protected string fontName;
+		protected internal string fontName;
 		protected OsdFont font;
 
 		protected bool showMax;

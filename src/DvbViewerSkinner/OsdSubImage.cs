@@ -288,12 +288,13 @@ namespace DvbViewerSkinner
         }
 
         /// <summary>
-        /// Watcher events arrive on a thread-pool thread; the cache is dropped and a repaint is
-        /// requested from there.
+        /// Watcher events arrive on a thread-pool thread. Only the resolved name is cleared there,
+        /// so the next paint drops the cache and the watcher on its own thread; a repaint is
+        /// requested.
         /// </summary>
         void imageWatcher_Changed(object sender, FileSystemEventArgs e)
         {
-            InvalidateImage();
+            prevResolvedName = null;
             OnPaintRequested();
         }
 

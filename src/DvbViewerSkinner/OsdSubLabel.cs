@@ -173,6 +173,7 @@ namespace DvbViewerSkinner
                     // Reset type hint.
                     g.TextRenderingHint = savedHint;
                 }
+                format.Dispose();
             }
 
         }
@@ -194,6 +195,7 @@ namespace DvbViewerSkinner
                 realDefaultValue.TextColor = OsdLabel.DefaultLabel.TextColor;
                 realDefaultValue.SelectedTextColor = OsdLabel.DefaultLabel.SelectedTextColor;
                 realDefaultValue.DisabledTextColor = OsdLabel.DefaultLabel.DisabledTextColor;
+                realDefaultValue.fontName = OsdLabel.DefaultLabel.fontName;
                 realDefaultValue.Font = OsdLabel.DefaultLabel.Font;
                 realDefaultValue.Text = OsdLabel.DefaultLabel.Text;
                 realDefaultValue.Outline = OsdLabel.DefaultLabel.Outline;

@@ -129,10 +129,10 @@ namespace DvbViewerSkinner
             this.defaultValue = defaultValue;
 
             // Read position and size.
-            this.location.X = Common.GetXmlInt(xel, "x", 0);
-            this.location.Y = Common.GetXmlInt(xel, "y", 0);
-            // Missing position attributes become 0; a missing size is taken from the default
-            // element, as the writers leave out the sizes that their SerializeWidth and
+            this.location.X = Common.GetXmlInt(xel, "x", defaultValue != null ? defaultValue.location.X : 0);
+            this.location.Y = Common.GetXmlInt(xel, "y", defaultValue != null ? defaultValue.location.Y : 0);
+            // A missing position or size is taken from the default element, or is 0 without one,
+            // as the writers leave out what their SerializeX, SerializeY, SerializeWidth and
             // SerializeHeight exclude.
             this.size.Width = Common.GetXmlInt(xel, "width", defaultValue != null ? defaultValue.size.Width : 0);
             this.size.Height = Common.GetXmlInt(xel, "height", defaultValue != null ? defaultValue.size.Height : 0);

@@ -134,6 +134,7 @@ namespace DvbViewerSkinner
                     g.DrawString(text, font, brush, rectangle, format);
                     g.TextRenderingHint = savedHint;
                 }
+                format.Dispose();
                 // Painted inside the brush block but independent of it; the spin control positions
                 // itself relative to this element's rectangle.
                 SpinControl.Paint(g, this.Rectangle);

@@ -23,7 +23,7 @@ namespace DvbViewerSkinner
         protected OsdColor textColor;
         protected OsdColor selectedTextColor;
         protected bool textVisible;
-        protected int zoomFactor;
+        protected int zoomFactor = 8;
         protected Size smallItemSize;
         protected Size smallImageSize;
         protected Point smallThumbOffset;

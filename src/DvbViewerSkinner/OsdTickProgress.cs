@@ -224,8 +224,8 @@ namespace DvbViewerSkinner
 			MiddleImage.Size = new Size(Math.Max(0, (int) Math.Round((double) Width * 0.65) - LeftImage.Width - RightImage.Width), Height);
 			MiddleImage.Paint(g, Rectangle);
 			
-			// The right cap's x equals the middle part's width.
-			RightImage.Location = new Point(MiddleImage.Width, 0);
+			// The right cap follows the middle part, just after its last pixel.
+			RightImage.Location = new Point(MiddleImage.Right + 1, 0);
 			RightImage.Paint(g, Rectangle);
 			
 			// The tick is centred at 30% of the width, and half its width is taken with integer
@@ -266,6 +266,7 @@ namespace DvbViewerSkinner
 			g.DrawString(value, font, textBrush, textRect, stringFormat);
 			g.TextRenderingHint = origHint;
 			
+			stringFormat.Dispose();
 			font.Dispose();
 			textBrush.Dispose();
 		}

@@ -317,6 +317,7 @@ namespace DvbViewerSkinner
             {
                 def.CharCount = OsdSpinControl.DefaultSpinControl.CharCount;
                 def.Direction = OsdSpinControl.DefaultSpinControl.Direction;
+                def.fontName = OsdSpinControl.DefaultSpinControl.fontName;
                 def.Font = OsdSpinControl.DefaultSpinControl.Font;
                 def.ShowMax = OsdSpinControl.DefaultSpinControl.ShowMax;
                 def.TextAlign = OsdSpinControl.DefaultSpinControl.TextAlign;
@@ -542,6 +543,7 @@ namespace DvbViewerSkinner
             base.UpdateFrom(other);
             charCount = other.charCount;
             direction = other.direction;
+            fontName = other.fontName;
             font = other.font;
             showMax = other.showMax;
             textAlign = other.textAlign;
@@ -590,7 +592,7 @@ namespace DvbViewerSkinner
         protected OsdColor selectedTextColor;
 
         // Name of the font used by the label.
-        protected string fontName;
+        protected internal string fontName;
 
         // Actual font used by the label.
         protected OsdFont font;
@@ -892,6 +894,7 @@ namespace DvbViewerSkinner
             // The previous hint is restored because the Graphics object is shared with other
             // painting code.
             g.TextRenderingHint = prevHint;
+            format.Dispose();
             drawFont.Dispose();
             textBrush.Dispose();
         }
