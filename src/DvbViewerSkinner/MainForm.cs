@@ -1913,30 +1913,38 @@ namespace DvbViewerSkinner
         }
 
         /// <summary>
-        /// When unsaved changes exist, Yes saves and still cancels the close if the save left the
-        /// flag set. Cancel keeps the window open, and No closes without saving. The settings
-        /// object is disposed only when the close really goes ahead.
+        /// When unsaved changes exist, asks whether to save them. Yes saves, No goes on without
+        /// saving. Returns false when the user cancels or the save left the flag set, so the
+        /// caller keeps the current skin.
         /// </summary>
-        protected override void OnFormClosing(FormClosingEventArgs e)
+        private bool AskSaveChanges()
         {
             if (this.FileSaveMenu.Enabled)
             {
                 DialogResult dialogResult = MessageBox.Show("Möchten Sie die Änderungen speichern?", "Speichern", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (dialogResult != DialogResult.Cancel)
+                if (dialogResult == DialogResult.Cancel)
                 {
-                    if (dialogResult == DialogResult.Yes)
-                    {
-                        this.FileSaveMenu_Click(null, null);
-                        if (this.FileSaveMenu.Enabled)
-                        {
-                            e.Cancel = true;
-                        }
-                    }
+                    return false;
                 }
-                else
+                if (dialogResult == DialogResult.Yes)
                 {
-                    e.Cancel = true;
+                    this.FileSaveMenu_Click(null, null);
+                    return !this.FileSaveMenu.Enabled;
                 }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Unsaved changes are offered for saving first; Cancel, or a save that left the flag set,
+        /// keeps the window open. The settings object is disposed only when the close really goes
+        /// ahead.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (!this.AskSaveChanges())
+            {
+                e.Cancel = true;
             }
             if (!e.Cancel)
             {
@@ -2372,23 +2380,10 @@ namespace DvbViewerSkinner
 
         private void FileOpenMenu_Click(object sender, EventArgs e)
         {
-            // Unsaved changes are offered for saving first, as when the window closes. Cancel, or
-            // a save that leaves FileSaveMenu enabled, keeps the current skin open.
-            if (this.FileSaveMenu.Enabled)
+            // Unsaved changes are offered for saving first, as when the window closes.
+            if (!this.AskSaveChanges())
             {
-                DialogResult dialogResult = MessageBox.Show("Möchten Sie die Änderungen speichern?", "Speichern", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (dialogResult == DialogResult.Cancel)
-                {
-                    return;
-                }
-                if (dialogResult == DialogResult.Yes)
-                {
-                    this.FileSaveMenu_Click(null, null);
-                    if (this.FileSaveMenu.Enabled)
-                    {
-                        return;
-                    }
-                }
+                return;
             }
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             folderBrowserDialog.Description = "Wählen Sie das Verzeichnis aus, in dem das zu öffnende OSD-Skin gespeichert ist.";

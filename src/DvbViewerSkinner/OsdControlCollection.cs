@@ -55,11 +55,7 @@ namespace DvbViewerSkinner
         {
             // The item is detached while it can still be reached by index; after base.RemoveItem
             // the index would point elsewhere.
-            this[index].PropertyChanged -= propHandler;
-            if (paintReqHandler != null)
-            {
-                this[index].PaintRequested -= paintReqHandler;
-            }
+            Detach(this[index]);
             base.RemoveItem(index);
             itemNotify();
         }
@@ -70,14 +66,19 @@ namespace DvbViewerSkinner
             // longer be enumerated.
             foreach (OsdControl control in this)
             {
-                control.PropertyChanged -= propHandler;
-                if (paintReqHandler != null)
-                {
-                    control.PaintRequested -= paintReqHandler;
-                }
+                Detach(control);
             }
             base.ClearItems();
             itemNotify();
+        }
+
+        private void Detach(OsdControl control)
+        {
+            control.PropertyChanged -= propHandler;
+            if (paintReqHandler != null)
+            {
+                control.PaintRequested -= paintReqHandler;
+            }
         }
 
         /// <summary>
@@ -90,11 +91,7 @@ namespace DvbViewerSkinner
             // The previous controls are detached first, as in ClearItems.
             foreach (OsdControl control in this)
             {
-                control.PropertyChanged -= propHandler;
-                if (paintReqHandler != null)
-                {
-                    control.PaintRequested -= paintReqHandler;
-                }
+                Detach(control);
             }
             base.ClearItems();
             int i = 0;
