@@ -1799,8 +1799,8 @@ namespace DvbViewerSkinner
             this.settings = new Unclassified.Settings(path);
             // The window defaults to 80% of the work area, offset 10% from its top-left corner. A
             // saved minimized state is restored as Normal so the window does not start hidden.
-            Size size = new Size(this.settings.GetInt("window.width", (int)((double)Screen.FromControl(this).WorkingArea.Width * 0.8)), this.settings.GetInt("window.height", (int)((double)Screen.FromControl(this).WorkingArea.Height * 0.8)));
-            Point location = new Point(this.settings.GetInt("window.left", (int)((double)Screen.FromControl(this).WorkingArea.Width * 0.1)), this.settings.GetInt("window.top", (int)((double)Screen.FromControl(this).WorkingArea.Height * 0.1)));
+            Size size = new Size(this.settings.GetInt("window.width", (int)(Screen.FromControl(this).WorkingArea.Width * 0.8)), this.settings.GetInt("window.height", (int)(Screen.FromControl(this).WorkingArea.Height * 0.8)));
+            Point location = new Point(this.settings.GetInt("window.left", (int)(Screen.FromControl(this).WorkingArea.Width * 0.1)), this.settings.GetInt("window.top", (int)(Screen.FromControl(this).WorkingArea.Height * 0.1)));
             FormWindowState formWindowState = (FormWindowState)this.settings.GetInt("window.state", 0);
             if (formWindowState == FormWindowState.Minimized)
             {
@@ -1812,22 +1812,22 @@ namespace DvbViewerSkinner
             // The right palette width is restored only when it was saved. It is clamped to between
             // 50 pixels and half the container width, and is stored as the distance from the right
             // edge.
-            int num = this.settings.GetInt("palettes.right.width", -1);
-            if (num != -1)
+            int rightPaletteWidth = this.settings.GetInt("palettes.right.width", -1);
+            if (rightPaletteWidth != -1)
             {
-                if (num < 50)
+                if (rightPaletteWidth < 50)
                 {
-                    num = 50;
+                    rightPaletteWidth = 50;
                 }
-                if (num > this.splitContainer2.Width / 2)
+                if (rightPaletteWidth > this.splitContainer2.Width / 2)
                 {
-                    num = this.splitContainer2.Width / 2;
+                    rightPaletteWidth = this.splitContainer2.Width / 2;
                 }
-                this.splitContainer2.SplitterDistance = this.splitContainer2.Width - num;
+                this.splitContainer2.SplitterDistance = this.splitContainer2.Width - rightPaletteWidth;
             }
             // The zoom is stored in whole percent. Menu checks are set only for an exact 100, 50
             // or 200.
-            this.OsdCanvas.ZoomFactor = (float)this.settings.GetInt("view.zoom", 100) / 100f;
+            this.OsdCanvas.ZoomFactor = this.settings.GetInt("view.zoom", 100) / 100f;
             this.ViewZoomOriginalMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f == 100f);
             this.ViewZoomHalfMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f == 50f);
             this.ViewZoomDoubleMenu.Checked = (this.OsdCanvas.ZoomFactor * 100f == 200f);
@@ -1838,10 +1838,8 @@ namespace DvbViewerSkinner
             // From here on, size, location, splitter and zoom changes are written to settings.
             // Changes during the setup above would otherwise overwrite the stored values.
             this.windowSettingsLoaded = true;
-            this.SelectionToFrontMenu.ShortcutKeys = ((Keys)(((System.Windows.Forms.Keys.LButton | System.Windows.Forms.Keys.Space)
-                        | System.Windows.Forms.Keys.Control)));
-            this.SelectionToBackMenu.ShortcutKeys = ((Keys)(((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.Space)
-                        | System.Windows.Forms.Keys.Control)));
+            this.SelectionToFrontMenu.ShortcutKeys = Keys.Control | Keys.PageUp;
+            this.SelectionToBackMenu.ShortcutKeys = Keys.Control | Keys.PageDown;
             this.SelectionToFrontMenu.ShortcutKeyDisplayString = "Strg+Bild auf";
             this.SelectionToBackMenu.ShortcutKeyDisplayString = "Strg+Bild ab";
             this.UpdateSelectionCommands(0);
@@ -2102,14 +2100,14 @@ namespace DvbViewerSkinner
             SplitterPanel sized = parent as SplitterPanel;
             if (sized != null)
             {
-                SplitContainer splitContainer2 = (SplitContainer)sized.Parent;
-                if (sized == splitContainer2.Panel1)
+                SplitContainer sizedContainer = (SplitContainer)sized.Parent;
+                if (sized == sizedContainer.Panel1)
                 {
-                    splitContainer2.Panel1MinSize = caption.Height + 2;
+                    sizedContainer.Panel1MinSize = caption.Height + 2;
                 }
                 else
                 {
-                    splitContainer2.Panel2MinSize = caption.Height + 2;
+                    sizedContainer.Panel2MinSize = caption.Height + 2;
                 }
             }
         }
@@ -2122,9 +2120,9 @@ namespace DvbViewerSkinner
         /// </summary>
         private void OsdCanvas_SelectionChanged(object sender, EventArgs e)
         {
-            OsdControl[] array = this.OsdCanvas.SelectedOsdControlsArray;
-            this.ObjectProperties.SelectedObjects = array;
-            if (array.Length == 0)
+            OsdControl[] selection = this.OsdCanvas.SelectedOsdControlsArray;
+            this.ObjectProperties.SelectedObjects = selection;
+            if (selection.Length == 0)
             {
                 TreeNode selectedNode = this.ProjectTree.SelectedNode;
                 if (selectedNode != null)
@@ -2142,15 +2140,15 @@ namespace DvbViewerSkinner
             }
             foreach (OsdControl item in this.OsdCanvas.SelectedOsdControls)
             {
-                foreach (ListViewItem listViewItem2 in this.ObjectsList.Items)
+                foreach (ListViewItem listViewItem in this.ObjectsList.Items)
                 {
-                    if (listViewItem2.Tag == item)
+                    if (listViewItem.Tag == item)
                     {
-                        if (listViewItem2.Selected)
+                        if (listViewItem.Selected)
                         {
                             break;
                         }
-                        listViewItem2.Selected = true;
+                        listViewItem.Selected = true;
                         break;
                     }
                 }
@@ -2161,25 +2159,23 @@ namespace DvbViewerSkinner
                 this.ObjectsList.EnsureVisible(this.ObjectsList.SelectedItems[0].Index);
             }
             this.updatingObjectsList = false;
+            int count = this.OsdCanvas.SelectedOsdControls.Count;
+            if (count == 1)
             {
-                int count = this.OsdCanvas.SelectedOsdControls.Count;
-                if (count == 1)
-                {
-                    this.SelectedControlStatus.Text = "Ein Objekt ausgewählt";
-                    this.SelectedControlStatus.Visible = true;
-                }
-                else if (count > 1)
-                {
-                    this.SelectedControlStatus.Text = count + " Objekte ausgewählt";
-                    this.SelectedControlStatus.Visible = true;
-                }
-                else
-                {
-                    this.SelectedControlStatus.Text = "";
-                    this.SelectedControlStatus.Visible = false;
-                }
-                this.UpdateSelectionCommands(count);
+                this.SelectedControlStatus.Text = "Ein Objekt ausgewählt";
+                this.SelectedControlStatus.Visible = true;
             }
+            else if (count > 1)
+            {
+                this.SelectedControlStatus.Text = count + " Objekte ausgewählt";
+                this.SelectedControlStatus.Visible = true;
+            }
+            else
+            {
+                this.SelectedControlStatus.Text = "";
+                this.SelectedControlStatus.Visible = false;
+            }
+            this.UpdateSelectionCommands(count);
         }
 
         private void UpdatePasteCommand()
@@ -2253,9 +2249,9 @@ namespace DvbViewerSkinner
         /// </summary>
         private void ZoomAnimation_Callback(object target, int value)
         {
-            this.OsdCanvas.ZoomFactor = (float)value / 100f;
-            this.OsdCanvas.Width = (int)Math.Round((double)((float)this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f)));
-            this.OsdCanvas.Height = (int)Math.Round((double)this.skinData.Size.Height * (double)value / 100.0);
+            this.OsdCanvas.ZoomFactor = value / 100f;
+            this.OsdCanvas.Width = (int)Math.Round(this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f));
+            this.OsdCanvas.Height = (int)Math.Round((double)this.skinData.Size.Height * value / 100.0);
             this.OsdCanvas.Parent.Invalidate();
         }
 
@@ -2265,10 +2261,10 @@ namespace DvbViewerSkinner
             // example, going from 0.5 to 1 gives 50. The starting value is the current zoom
             // rounded to whole percent. No animation is started when the zoom is already at the
             // target.
-            int num = (int)Math.Round(100f * (1f - this.OsdCanvas.ZoomFactor));
-            if (num != 0)
+            int zoomChange = (int)Math.Round(100f * (1f - this.OsdCanvas.ZoomFactor));
+            if (zoomChange != 0)
             {
-                Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
+                new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, zoomChange, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f));
             }
             this.ViewZoomOriginalMenu.Checked = true;
             this.ViewZoomHalfMenu.Checked = false;
@@ -2281,10 +2277,10 @@ namespace DvbViewerSkinner
 
         private void ViewZoomHalfMenu_Click(object sender, EventArgs e)
         {
-            int num = (int)Math.Round(100f * (0.5f - this.OsdCanvas.ZoomFactor));
-            if (num != 0)
+            int zoomChange = (int)Math.Round(100f * (0.5f - this.OsdCanvas.ZoomFactor));
+            if (zoomChange != 0)
             {
-                Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
+                new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, zoomChange, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f));
             }
             this.ViewZoomOriginalMenu.Checked = false;
             this.ViewZoomHalfMenu.Checked = true;
@@ -2297,10 +2293,10 @@ namespace DvbViewerSkinner
 
         private void ViewZoomDoubleMenu_Click(object sender, EventArgs e)
         {
-            int num = (int)Math.Round(100f * (2f - this.OsdCanvas.ZoomFactor));
-            if (num != 0)
+            int zoomChange = (int)Math.Round(100f * (2f - this.OsdCanvas.ZoomFactor));
+            if (zoomChange != 0)
             {
-                Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
+                new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, zoomChange, null, 200, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f));
             }
             this.ViewZoomOriginalMenu.Checked = false;
             this.ViewZoomHalfMenu.Checked = false;
@@ -2317,16 +2313,16 @@ namespace DvbViewerSkinner
         /// </summary>
         private void ViewZoomDecreaseMenu_Click(object sender, EventArgs e)
         {
-            int num = -10;
-            this.ViewZoomOriginalMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 100);
-            this.ViewZoomHalfMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 50);
-            this.ViewZoomDoubleMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 200);
+            int zoomStep = -10;
+            this.ViewZoomOriginalMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep == 100);
+            this.ViewZoomHalfMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep == 50);
+            this.ViewZoomDoubleMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep == 200);
             if (this.OsdCanvas.ZoomFactor > 0.2f)
             {
-                Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
+                new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, zoomStep, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f));
                 if (this.windowSettingsLoaded)
                 {
-                    this.settings.Set("view.zoom", (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)) + num);
+                    this.settings.Set("view.zoom", (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep);
                 }
             }
         }
@@ -2336,16 +2332,16 @@ namespace DvbViewerSkinner
         /// </summary>
         private void ViewZoomIncreaseMenu_Click(object sender, EventArgs e)
         {
-            int num = 10;
-            this.ViewZoomOriginalMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 100);
-            this.ViewZoomHalfMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 50);
-            this.ViewZoomDoubleMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + num == 200);
+            int zoomStep = 10;
+            this.ViewZoomOriginalMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep == 100);
+            this.ViewZoomHalfMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep == 50);
+            this.ViewZoomDoubleMenu.Checked = ((int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep == 200);
             if (this.OsdCanvas.ZoomFactor < 3f)
             {
-                Unclassified.UI.Animation animation = new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, num, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)));
+                new Unclassified.UI.Animation(Unclassified.UI.AnimationTypes.Callback, null, zoomStep, null, 100, new Unclassified.UI.AnimationCallback(this.ZoomAnimation_Callback), (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f));
                 if (this.windowSettingsLoaded)
                 {
-                    this.settings.Set("view.zoom", (int)Math.Round((double)(this.OsdCanvas.ZoomFactor * 100f)) + num);
+                    this.settings.Set("view.zoom", (int)Math.Round(this.OsdCanvas.ZoomFactor * 100f) + zoomStep);
                 }
             }
         }
@@ -2410,33 +2406,33 @@ namespace DvbViewerSkinner
             this.OsdCanvas.Hide();
             this.ViewZoomWidescreenMenu.Checked = false;
             this.skinData = new SkinData(path);
-            string text = Path.Combine(path, "Images");
-            List<SkinFileData> list = new List<SkinFileData>();
-            XmlDocument xmlDocument = new XmlDocument();
-            Common.ReadXmlFile(xmlDocument, Path.Combine(path, "index.xml"));
+            string imagesPath = Path.Combine(path, "Images");
+            List<SkinFileData> pages = new List<SkinFileData>();
+            XmlDocument indexDocument = new XmlDocument();
+            Common.ReadXmlFile(indexDocument, Path.Combine(path, "index.xml"));
             this.skinData = new SkinData(path);
-            this.skinData.Name = Common.GetXmlString(xmlDocument.DocumentElement, "skinname", "Unbenanntes Skin");
-            this.skinData.Version = Common.GetXmlString(xmlDocument.DocumentElement, "version", "");
-            this.skinData.Format = Common.GetXmlString(xmlDocument.DocumentElement, "norm", "");
-            this.skinData.Author = Common.GetXmlString(xmlDocument.DocumentElement, "author", "");
-            this.skinData.Copyright = Common.GetXmlString(xmlDocument.DocumentElement, "copyright", "");
-            this.skinData.Size = new Size(Common.GetXmlInt(xmlDocument.DocumentElement, "sizex", 0), Common.GetXmlInt(xmlDocument.DocumentElement, "sizey", 0));
+            this.skinData.Name = Common.GetXmlString(indexDocument.DocumentElement, "skinname", "Unbenanntes Skin");
+            this.skinData.Version = Common.GetXmlString(indexDocument.DocumentElement, "version", "");
+            this.skinData.Format = Common.GetXmlString(indexDocument.DocumentElement, "norm", "");
+            this.skinData.Author = Common.GetXmlString(indexDocument.DocumentElement, "author", "");
+            this.skinData.Copyright = Common.GetXmlString(indexDocument.DocumentElement, "copyright", "");
+            this.skinData.Size = new Size(Common.GetXmlInt(indexDocument.DocumentElement, "sizex", 0), Common.GetXmlInt(indexDocument.DocumentElement, "sizey", 0));
             this.skinData.PropertyChanged += new PropertyChangedEventHandler(this.SkinData_PropertyChanged);
             Common.ClearFonts();
-            XmlDocument xmlDocument2 = new XmlDocument();
-            Common.ReadXmlFile(xmlDocument2, Path.Combine(path, "font.xml"));
+            XmlDocument fontDocument = new XmlDocument();
+            Common.ReadXmlFile(fontDocument, Path.Combine(path, "font.xml"));
             // Each font entry must have name, filename, height and style children with numeric
             // height and style. A missing node or a non-numeric value throws out of LoadSkin; it
             // is not caught here.
-            foreach (XmlNode node in xmlDocument2.SelectNodes("/fonts/font"))
+            foreach (XmlNode node in fontDocument.SelectNodes("/fonts/font"))
             {
                 string name = node.SelectSingleNode("name").InnerText;
                 string filename = node.SelectSingleNode("filename").InnerText;
-                int num = int.Parse(node.SelectSingleNode("height").InnerText);
+                int height = int.Parse(node.SelectSingleNode("height").InnerText);
                 int style = int.Parse(node.SelectSingleNode("style").InnerText);
                 try
                 {
-                    Common.AddFont(name, new OsdFont(filename, num, style));
+                    Common.AddFont(name, new OsdFont(filename, height, style));
                 }
                 catch (ArgumentException)
                 {
@@ -2456,9 +2452,9 @@ namespace DvbViewerSkinner
                     }
                 }
             }
-            XmlDocument xmlDocument3 = new XmlDocument();
-            Common.ReadXmlFile(xmlDocument3, Path.Combine(path, "references.xml"));
-            foreach (XmlNode node in xmlDocument3.SelectNodes("/controls/control"))
+            XmlDocument referencesDocument = new XmlDocument();
+            Common.ReadXmlFile(referencesDocument, Path.Combine(path, "references.xml"));
+            foreach (XmlNode node in referencesDocument.SelectNodes("/controls/control"))
             {
                 try
                 {
@@ -2466,156 +2462,154 @@ namespace DvbViewerSkinner
                     // instance of its type, which serves as that type's template. The chain tests
                     // subclasses in a fixed order, so a type deriving from another listed type
                     // must be tested before its base.
-                    OsdControl osdControl = Common.ControlFromXml((XmlElement)node, text);
+                    OsdControl osdControl = Common.ControlFromXml((XmlElement)node, imagesPath);
                     if (osdControl != null)
                     {
                         if (osdControl is OsdButton)
                         {
-                            OsdButton.DefaultButton.BasePath = text;
+                            OsdButton.DefaultButton.BasePath = imagesPath;
                             OsdButton.DefaultButton.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdCheckMark)
                         {
-                            OsdCheckMark.DefaultCheckMark.BasePath = text;
+                            OsdCheckMark.DefaultCheckMark.BasePath = imagesPath;
                             OsdCheckMark.DefaultCheckMark.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdIconButton)
                         {
-                            OsdIconButton.DefaultIconButton.BasePath = text;
+                            OsdIconButton.DefaultIconButton.BasePath = imagesPath;
                             OsdIconButton.DefaultIconButton.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdImage)
                         {
-                            OsdImage.DefaultImage.BasePath = text;
+                            OsdImage.DefaultImage.BasePath = imagesPath;
                             OsdImage.DefaultImage.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdLabel)
                         {
-                            OsdLabel.DefaultLabel.BasePath = text;
+                            OsdLabel.DefaultLabel.BasePath = imagesPath;
                             OsdLabel.DefaultLabel.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdListBox)
                         {
-                            OsdListBox.DefaultListBox.BasePath = text;
+                            OsdListBox.DefaultListBox.BasePath = imagesPath;
                             OsdListBox.DefaultListBox.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdMenu)
                         {
-                            OsdMenu.DefaultMenu.BasePath = text;
+                            OsdMenu.DefaultMenu.BasePath = imagesPath;
                             OsdMenu.DefaultMenu.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdNumInput)
                         {
-                            OsdNumInput.DefaultNumInput.BasePath = text;
+                            OsdNumInput.DefaultNumInput.BasePath = imagesPath;
                             OsdNumInput.DefaultNumInput.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdProgress)
                         {
-                            OsdProgress.DefaultProgress.BasePath = text;
+                            OsdProgress.DefaultProgress.BasePath = imagesPath;
                             OsdProgress.DefaultProgress.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdSelectButton)
                         {
-                            OsdSelectButton.DefaultSelectButton.BasePath = text;
+                            OsdSelectButton.DefaultSelectButton.BasePath = imagesPath;
                             OsdSelectButton.DefaultSelectButton.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdSlider)
                         {
-                            OsdSlider.DefaultSlider.BasePath = text;
+                            OsdSlider.DefaultSlider.BasePath = imagesPath;
                             OsdSlider.DefaultSlider.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdSpinControl)
                         {
-                            OsdSpinControl.DefaultSpinControl.BasePath = text;
+                            OsdSpinControl.DefaultSpinControl.BasePath = imagesPath;
                             OsdSpinControl.DefaultSpinControl.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdTextBox)
                         {
-                            OsdTextBox.DefaultTextBox.BasePath = text;
+                            OsdTextBox.DefaultTextBox.BasePath = imagesPath;
                             OsdTextBox.DefaultTextBox.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdThumbnailPanel)
                         {
-                            OsdThumbnailPanel.DefaultThumbnailPanel.BasePath = text;
+                            OsdThumbnailPanel.DefaultThumbnailPanel.BasePath = imagesPath;
                             OsdThumbnailPanel.DefaultThumbnailPanel.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdTickProgress)
                         {
-                            OsdTickProgress.DefaultTickProgress.BasePath = text;
+                            OsdTickProgress.DefaultTickProgress.BasePath = imagesPath;
                             OsdTickProgress.DefaultTickProgress.LoadFromXml((XmlElement)node, true);
                         }
                         else if (osdControl is OsdToggleButton)
                         {
-                            OsdToggleButton.DefaultToggleButton.BasePath = text;
+                            OsdToggleButton.DefaultToggleButton.BasePath = imagesPath;
                             OsdToggleButton.DefaultToggleButton.LoadFromXml((XmlElement)node, true);
                         }
                     }
                 }
                 catch
                 {
-                    string innerText = Common.GetXmlString((XmlElement)node, "type", "");
-                    MessageBox.Show("Die Vorlagenseite (references.xml) enthält einen nicht unterstützten Objekttyp (" + innerText + "). Dieses Objekt wird nicht geladen. Die Darstellung der Skin-Seiten kann daher fehlerhaft sein. Die Vorlagenseite sollte nicht gespeichert werden, um Datenverlust zu vermeiden.", "Nicht unterstützter Objekttyp", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    string type = Common.GetXmlString((XmlElement)node, "type", "");
+                    MessageBox.Show("Die Vorlagenseite (references.xml) enthält einen nicht unterstützten Objekttyp (" + type + "). Dieses Objekt wird nicht geladen. Die Darstellung der Skin-Seiten kann daher fehlerhaft sein. Die Vorlagenseite sollte nicht gespeichert werden, um Datenverlust zu vermeiden.", "Nicht unterstützter Objekttyp", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     continue;
                 }
             }
             // The references page always comes first in the list. Every other .xml file in the
             // folder becomes a page except font, index, references and tvwindow, compared
             // case-insensitively.
-            SkinFileData skinFileData = new SkinFileData(Path.Combine(path, "references.xml"));
-            list.Add(skinFileData);
-            foreach (string text2 in Directory.GetFiles(path))
+            pages.Add(new SkinFileData(Path.Combine(path, "references.xml")));
+            foreach (string fileName in Directory.GetFiles(path))
             {
-                if (Path.GetExtension(text2).ToLower() == ".xml")
+                if (Path.GetExtension(fileName).ToLower() == ".xml")
                 {
-                    string baseName;
-                    if ((baseName = Path.GetFileNameWithoutExtension(text2).ToLower()) != null && (baseName == "font" || baseName == "index" || baseName == "references" || baseName == "tvwindow"))
+                    string baseName = Path.GetFileNameWithoutExtension(fileName).ToLower();
+                    if (baseName == "font" || baseName == "index" || baseName == "references" || baseName == "tvwindow")
                     {
                         continue;
                     }
-                    SkinFileData skinFileData2 = new SkinFileData(text2);
-                    list.Add(skinFileData2);
+                    pages.Add(new SkinFileData(fileName));
                 }
             }
-            list.Sort(new Comparison<SkinFileData>(this.CompareSkinFileData));
-            TreeNode treeNode = new TreeNode();
-            treeNode.Tag = this.skinData;
-            treeNode.Text = this.skinData.Name;
-            treeNode.ImageKey = "skin";
-            treeNode.SelectedImageKey = treeNode.ImageKey;
-            this.ProjectTree.Nodes.Add(treeNode);
-            foreach (SkinFileData skinFileData3 in list)
+            pages.Sort(new Comparison<SkinFileData>(this.CompareSkinFileData));
+            TreeNode skinNode = new TreeNode();
+            skinNode.Tag = this.skinData;
+            skinNode.Text = this.skinData.Name;
+            skinNode.ImageKey = "skin";
+            skinNode.SelectedImageKey = skinNode.ImageKey;
+            this.ProjectTree.Nodes.Add(skinNode);
+            foreach (SkinFileData pageData in pages)
             {
-                skinFileData3.Load();
-                TreeNode treeNode2 = new TreeNode();
-                treeNode2.Tag = skinFileData3;
-                treeNode2.Text = skinFileData3.DisplayName;
-                treeNode2.ImageKey = "page";
-                if (skinFileData3.IsPopUp)
+                pageData.Load();
+                TreeNode pageNode = new TreeNode();
+                pageNode.Tag = pageData;
+                pageNode.Text = pageData.DisplayName;
+                pageNode.ImageKey = "page";
+                if (pageData.IsPopUp)
                 {
-                    treeNode2.ImageKey = "popup";
+                    pageNode.ImageKey = "popup";
                 }
-                if (skinFileData3.IsOverlay)
+                if (pageData.IsOverlay)
                 {
-                    treeNode2.ImageKey = "overlay";
+                    pageNode.ImageKey = "overlay";
                 }
-                if (skinFileData3.IsReferences)
+                if (pageData.IsReferences)
                 {
-                    treeNode2.ImageKey = "references";
+                    pageNode.ImageKey = "references";
                 }
                 // A display name in parentheses marks a file that is not a recognised page type.
                 // Its icon overrides any type flags set above.
-                if (skinFileData3.DisplayName.StartsWith("("))
+                if (pageData.DisplayName.StartsWith("("))
                 {
-                    treeNode2.ImageKey = "unknown";
+                    pageNode.ImageKey = "unknown";
                 }
-                treeNode2.SelectedImageKey = treeNode2.ImageKey;
-                treeNode.Nodes.Add(treeNode2);
-                this.pageNodes.Add(skinFileData3, treeNode2);
-                skinFileData3.Modified += new EventHandler(this.SkinFileData_Modified);
-                skinFileData3.PropertyChanged += new PropertyChangedEventHandler(this.SkinFileData_PropertyChanged);
+                pageNode.SelectedImageKey = pageNode.ImageKey;
+                skinNode.Nodes.Add(pageNode);
+                this.pageNodes.Add(pageData, pageNode);
+                pageData.Modified += new EventHandler(this.SkinFileData_Modified);
+                pageData.PropertyChanged += new PropertyChangedEventHandler(this.SkinFileData_PropertyChanged);
             }
-            treeNode.Expand();
-            this.ProjectTree.SelectedNode = treeNode;
+            skinNode.Expand();
+            this.ProjectTree.SelectedNode = skinNode;
             this.ProjectTree.Focus();
             this.OsdCanvas.Size = this.skinData.Size;
             this.OsdCanvas.Parent.Invalidate();
@@ -2697,10 +2691,10 @@ namespace DvbViewerSkinner
         /// </summary>
         private int CompareSkinFileData(SkinFileData a, SkinFileData b)
         {
-            int num = a.IsReferences.CompareTo(b.IsReferences);
-            if (num != 0)
+            int referencesOrder = a.IsReferences.CompareTo(b.IsReferences);
+            if (referencesOrder != 0)
             {
-                return -num;
+                return -referencesOrder;
             }
             return a.DisplayName.ToLower().CompareTo(b.DisplayName.ToLower());
         }
@@ -2732,12 +2726,12 @@ namespace DvbViewerSkinner
             {
                 return;
             }
-            bool flag = false;
+            bool otherPagesModified = false;
             foreach (SkinFileData skinFileData in this.pageNodes.Keys)
             {
                 if (!skinFileData.IsReferences && skinFileData.IsModified)
                 {
-                    flag = true;
+                    otherPagesModified = true;
                     break;
                 }
             }
@@ -2746,23 +2740,23 @@ namespace DvbViewerSkinner
             // failed save), puts the tree selection back on the current page, or on the skin node
             // when no page is shown. That reselect calls back into this method with data equal to
             // page, which returns at once.
-            if (data != null && data.IsReferences && flag)
+            if (data != null && data.IsReferences && otherPagesModified)
             {
-                bool flag2 = false;
+                bool keepPage = false;
                 switch (MessageBox.Show("Änderungen an den Objektvorlagen beeinflussen alle anderen Seiten. Wenn Objekteigenschaften auf der Vorlagenseite verändert werden, müssen anschließend alle anderen Seiten neu geladen werden. Die Änderungen an diesen Seiten gehen dadurch verloren.\n\nMöchten Sie die Änderungen jetzt speichern?", "Speichern", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                 {
                     case DialogResult.Yes:
                         this.FileSaveMenu_Click(null, null);
                         if (this.FileSaveMenu.Enabled)
                         {
-                            flag2 = true;
+                            keepPage = true;
                         }
                         break;
                     case DialogResult.Cancel:
-                        flag2 = true;
+                        keepPage = true;
                         break;
                 }
-                if (flag2)
+                if (keepPage)
                 {
                     this.ProjectTree.SelectedNode = this.page != null ? this.pageNodes[this.page] : this.ProjectTree.Nodes[0];
                     return;
@@ -2774,21 +2768,21 @@ namespace DvbViewerSkinner
             // so its edits are thrown away.
             if (this.page != null && this.page.IsReferences && this.page.IsModified)
             {
-                bool flag3 = false;
+                bool keepTemplatePage = false;
                 switch (MessageBox.Show("Objekteigenschaften auf der Vorlagenseite wurden verändert. Damit die Änderungen auf anderen Seiten wirksam werden, muss die Vorlagenseite jetzt gespeichert und alle anderen Seiten neu geladen werden.\n\nMöchten Sie die Änderungen an den Vorlagen jetzt speichern?", "Vorlagen speichern", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                 {
                     case DialogResult.Yes:
                         this.FileSaveMenu_Click(null, null);
                         if (this.FileSaveMenu.Enabled)
                         {
-                            flag3 = true;
+                            keepTemplatePage = true;
                         }
                         break;
                     case DialogResult.Cancel:
-                        flag3 = true;
+                        keepTemplatePage = true;
                         break;
                 }
-                if (flag3)
+                if (keepTemplatePage)
                 {
                     this.ProjectTree.SelectedNode = this.pageNodes[this.page];
                     return;
@@ -2834,8 +2828,8 @@ namespace DvbViewerSkinner
             this.OsdCanvas.ResetControls(this.page.Controls);
             // The canvas size follows the skin size times the zoom. With widescreen simulation the
             // width is also stretched by 4/3, for example 720 wide at zoom 1 becomes 960.
-            this.OsdCanvas.Height = (int)Math.Round((double)((float)this.skinData.Size.Height * this.OsdCanvas.ZoomFactor));
-            this.OsdCanvas.Width = (int)Math.Round((double)((float)this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f)));
+            this.OsdCanvas.Height = (int)Math.Round(this.skinData.Size.Height * this.OsdCanvas.ZoomFactor);
+            this.OsdCanvas.Width = (int)Math.Round(this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f));
             this.OsdCanvas.Parent.Invalidate();
             this.UpdateCanvasBackground();
             this.ObjectProperties.SelectedObject = data;
@@ -2860,20 +2854,20 @@ namespace DvbViewerSkinner
                 return;
             }
             List<OsdControl> list = new List<OsdControl>();
-            Dictionary<OsdControl, bool> dictionary = new Dictionary<OsdControl, bool>();
+            Dictionary<OsdControl, bool> selectedControls = new Dictionary<OsdControl, bool>();
             foreach (ListViewItem listViewItem in this.ObjectsList.SelectedItems)
             {
                 OsdControl osdControl = listViewItem.Tag as OsdControl;
                 if (osdControl != null)
                 {
-                    dictionary.Add(osdControl, true);
+                    selectedControls.Add(osdControl, true);
                 }
             }
-            foreach (OsdControl osdControl2 in this.page.Controls)
+            foreach (OsdControl control in this.page.Controls)
             {
-                if (dictionary.ContainsKey(osdControl2))
+                if (selectedControls.ContainsKey(control))
                 {
-                    list.Add(osdControl2);
+                    list.Add(control);
                 }
             }
             this.OsdCanvas.ResetSelection(list);
@@ -2984,8 +2978,7 @@ namespace DvbViewerSkinner
         /// </summary>
         private void SetCanvasBackground(int level)
         {
-            int num = level;
-            if (num == 1)
+            if (level == 1)
             {
                 this.ViewBackgroundLightMenu.Checked = false;
                 this.ViewBackgroundMediumMenu.Checked = false;
@@ -2994,7 +2987,7 @@ namespace DvbViewerSkinner
                 this.OsdCanvas.BackColor2 = Unclassified.Drawing.ColorMath.Blend(SystemColors.WindowText, SystemColors.ControlDark, 0.45);
                 return;
             }
-            if (num == 2)
+            if (level == 2)
             {
                 this.ViewBackgroundLightMenu.Checked = false;
                 this.ViewBackgroundMediumMenu.Checked = true;
@@ -3003,7 +2996,7 @@ namespace DvbViewerSkinner
                 this.OsdCanvas.BackColor2 = Unclassified.Drawing.ColorMath.Blend(SystemColors.WindowText, SystemColors.Control, 0.85);
                 return;
             }
-            if (num != 3)
+            if (level != 3)
             {
                 return;
             }
@@ -3099,10 +3092,10 @@ namespace DvbViewerSkinner
             {
                 list.Sort(delegate(OsdControl a, OsdControl b)
                 {
-                    int num = a.GetType().Name.CompareTo(b.GetType().Name);
-                    if (num != 0)
+                    int order = a.GetType().Name.CompareTo(b.GetType().Name);
+                    if (order != 0)
                     {
-                        return num;
+                        return order;
                     }
                     return (a.Description ?? "").CompareTo(b.Description ?? "");
                 });
@@ -3111,10 +3104,10 @@ namespace DvbViewerSkinner
             {
                 list.Sort(delegate(OsdControl a, OsdControl b)
                 {
-                    int num = a.ControlID.CompareTo(b.ControlID);
-                    if (num != 0)
+                    int order = a.ControlID.CompareTo(b.ControlID);
+                    if (order != 0)
                     {
-                        return num;
+                        return order;
                     }
                     return (a.Description ?? "").CompareTo(b.Description ?? "");
                 });
@@ -3123,130 +3116,130 @@ namespace DvbViewerSkinner
             {
                 list.Sort(delegate(OsdControl a, OsdControl b)
                 {
-                    int num = (a.Description ?? "").CompareTo(b.Description ?? "");
-                    if (num != 0)
+                    int order = (a.Description ?? "").CompareTo(b.Description ?? "");
+                    if (order != 0)
                     {
-                        return num;
+                        return order;
                     }
                     return a.GetType().Name.CompareTo(b.GetType().Name);
                 });
             }
-            Dictionary<OsdControl, bool> dictionary = null;
-            Dictionary<OsdControl, bool> dictionary2 = null;
+            Dictionary<OsdControl, bool> checkedControls = null;
+            Dictionary<OsdControl, bool> listedControls = null;
             if (!checkAll)
             {
-                dictionary = new Dictionary<OsdControl, bool>();
-                dictionary2 = new Dictionary<OsdControl, bool>();
+                checkedControls = new Dictionary<OsdControl, bool>();
+                listedControls = new Dictionary<OsdControl, bool>();
                 foreach (ListViewItem listViewItem in this.ObjectsList.Items)
                 {
                     OsdControl osdControl = listViewItem.Tag as OsdControl;
                     if (osdControl != null)
                     {
-                        dictionary2.Add(osdControl, true);
+                        listedControls.Add(osdControl, true);
                         if (listViewItem.Checked)
                         {
-                            dictionary.Add(osdControl, true);
+                            checkedControls.Add(osdControl, true);
                         }
                     }
                 }
             }
-            List<ListViewItem> list2 = new List<ListViewItem>();
-            foreach (OsdControl osdControl2 in list)
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (OsdControl control in list)
             {
-                ListViewItem listViewItem2 = new ListViewItem();
+                ListViewItem listViewItem = new ListViewItem();
                 // The dictionaries are null only when checkAll is true, and the short-circuit on
                 // checkAll then skips both lookups.
-                listViewItem2.Checked = (checkAll || dictionary.ContainsKey(osdControl2) || !dictionary2.ContainsKey(osdControl2));
-                listViewItem2.Tag = osdControl2;
+                listViewItem.Checked = (checkAll || checkedControls.ContainsKey(control) || !listedControls.ContainsKey(control));
+                listViewItem.Tag = control;
                 if (this.ObjectsByZOrderToolbutton.Checked)
                 {
-                    listViewItem2.Text = osdControl2.ControlID + ", " + osdControl2;
+                    listViewItem.Text = control.ControlID + ", " + control;
                 }
                 else if (this.ObjectsByTypeToolbutton.Checked)
                 {
-                    listViewItem2.Text = osdControl2.ToString();
+                    listViewItem.Text = control.ToString();
                 }
                 else if (this.ObjectsByIDToolbutton.Checked)
                 {
-                    listViewItem2.Text = osdControl2.ControlID + ", " + osdControl2;
+                    listViewItem.Text = control.ControlID + ", " + control;
                 }
                 else if (this.ObjectsByDescToolbutton.Checked)
                 {
-                    listViewItem2.Text = osdControl2.Description;
+                    listViewItem.Text = control.Description;
                 }
                 else
                 {
-                    listViewItem2.Text = osdControl2.ToString();
+                    listViewItem.Text = control.ToString();
                 }
-                if (osdControl2 is OsdButton)
+                if (control is OsdButton)
                 {
-                    listViewItem2.ImageKey = "button";
+                    listViewItem.ImageKey = "button";
                 }
-                else if (osdControl2 is OsdCheckMark)
+                else if (control is OsdCheckMark)
                 {
-                    listViewItem2.ImageKey = "checkmark";
+                    listViewItem.ImageKey = "checkmark";
                 }
-                else if (osdControl2 is OsdIconButton)
+                else if (control is OsdIconButton)
                 {
-                    listViewItem2.ImageKey = "iconbutton";
+                    listViewItem.ImageKey = "iconbutton";
                 }
-                else if (osdControl2 is OsdImage)
+                else if (control is OsdImage)
                 {
-                    listViewItem2.ImageKey = "image";
+                    listViewItem.ImageKey = "image";
                 }
-                else if (osdControl2 is OsdLabel)
+                else if (control is OsdLabel)
                 {
-                    listViewItem2.ImageKey = "label";
+                    listViewItem.ImageKey = "label";
                 }
-                else if (osdControl2 is OsdListBox)
+                else if (control is OsdListBox)
                 {
-                    listViewItem2.ImageKey = "listbox";
+                    listViewItem.ImageKey = "listbox";
                 }
-                else if (osdControl2 is OsdMenu)
+                else if (control is OsdMenu)
                 {
-                    listViewItem2.ImageKey = "menu";
+                    listViewItem.ImageKey = "menu";
                 }
-                else if (osdControl2 is OsdProgress)
+                else if (control is OsdProgress)
                 {
-                    listViewItem2.ImageKey = "progress";
+                    listViewItem.ImageKey = "progress";
                 }
-                else if (osdControl2 is OsdSelectButton)
+                else if (control is OsdSelectButton)
                 {
-                    listViewItem2.ImageKey = "selectbutton";
+                    listViewItem.ImageKey = "selectbutton";
                 }
-                else if (osdControl2 is OsdSlider)
+                else if (control is OsdSlider)
                 {
-                    listViewItem2.ImageKey = "slider";
+                    listViewItem.ImageKey = "slider";
                 }
-                else if (osdControl2 is OsdSpinControl)
+                else if (control is OsdSpinControl)
                 {
-                    listViewItem2.ImageKey = "spincontrol";
+                    listViewItem.ImageKey = "spincontrol";
                 }
-                else if (osdControl2 is OsdTextBox)
+                else if (control is OsdTextBox)
                 {
-                    listViewItem2.ImageKey = "textbox";
+                    listViewItem.ImageKey = "textbox";
                 }
-                else if (osdControl2 is OsdThumbnailPanel)
+                else if (control is OsdThumbnailPanel)
                 {
-                    listViewItem2.ImageKey = "thumbnailpanel";
+                    listViewItem.ImageKey = "thumbnailpanel";
                 }
-                else if (osdControl2 is OsdToggleButton)
+                else if (control is OsdToggleButton)
                 {
-                    listViewItem2.ImageKey = "togglebutton";
+                    listViewItem.ImageKey = "togglebutton";
                 }
-                else if (osdControl2 is OsdVideoWindow)
+                else if (control is OsdVideoWindow)
                 {
-                    listViewItem2.ImageKey = "videowindow";
+                    listViewItem.ImageKey = "videowindow";
                 }
                 else
                 {
-                    listViewItem2.ImageKey = "control";
+                    listViewItem.ImageKey = "control";
                 }
-                if (this.OsdCanvas.SelectedOsdControls.Contains(osdControl2))
+                if (this.OsdCanvas.SelectedOsdControls.Contains(control))
                 {
-                    listViewItem2.Selected = true;
+                    listViewItem.Selected = true;
                 }
-                list2.Add(listViewItem2);
+                items.Add(listViewItem);
             }
             this.updatingObjectsList = true;
             try
@@ -3254,24 +3247,24 @@ namespace DvbViewerSkinner
                 this.ObjectsList.SuspendLayout();
                 // This message is sent as a pair, with 0 here and 1 in the finally block, around
                 // the rebuild.
-                Unclassified.WinApi.SendMessage(this.ObjectsList.Handle, 11U, new IntPtr(0), IntPtr.Zero);
+                Unclassified.WinApi.SendMessage(this.ObjectsList.Handle, Unclassified.WinApi.WM_SETREDRAW, new IntPtr(0), IntPtr.Zero);
                 // The top visible index is kept so the scroll position survives the Clear and
                 // AddRange. It is clamped to the new item count because deletions may have
                 // shortened the list.
                 ListViewItem topItem = this.ObjectsList.TopItem;
-                int num2 = 0;
+                int topIndex = 0;
                 if (topItem != null)
                 {
-                    num2 = topItem.Index;
+                    topIndex = topItem.Index;
                 }
                 this.ObjectsList.Items.Clear();
-                this.ObjectsList.Items.AddRange(list2.ToArray());
+                this.ObjectsList.Items.AddRange(items.ToArray());
                 if (this.ObjectsList.SelectedItems.Count > 0)
                 {
                     this.ObjectsList.SelectedItems[0].Focused = true;
                     try
                     {
-                        this.ObjectsList.TopItem = this.ObjectsList.Items[Math.Min(this.ObjectsList.Items.Count - 1, num2)];
+                        this.ObjectsList.TopItem = this.ObjectsList.Items[Math.Min(this.ObjectsList.Items.Count - 1, topIndex)];
                     }
                     catch (NullReferenceException)
                     {
@@ -3281,7 +3274,7 @@ namespace DvbViewerSkinner
             }
             finally
             {
-                Unclassified.WinApi.SendMessage(this.ObjectsList.Handle, 11U, new IntPtr(1), IntPtr.Zero);
+                Unclassified.WinApi.SendMessage(this.ObjectsList.Handle, Unclassified.WinApi.WM_SETREDRAW, new IntPtr(1), IntPtr.Zero);
                 this.ObjectsList.ResumeLayout();
             }
             this.updatingObjectsList = false;
@@ -3306,20 +3299,20 @@ namespace DvbViewerSkinner
         private void SetCheckedControls()
         {
             List<OsdControl> list = new List<OsdControl>();
-            Dictionary<OsdControl, bool> dictionary = new Dictionary<OsdControl, bool>();
+            Dictionary<OsdControl, bool> checkedControls = new Dictionary<OsdControl, bool>();
             foreach (ListViewItem listViewItem in this.ObjectsList.CheckedItems)
             {
                 OsdControl osdControl = listViewItem.Tag as OsdControl;
                 if (osdControl != null)
                 {
-                    dictionary.Add(osdControl, true);
+                    checkedControls.Add(osdControl, true);
                 }
             }
-            foreach (OsdControl osdControl2 in this.page.Controls)
+            foreach (OsdControl control in this.page.Controls)
             {
-                if (dictionary.ContainsKey(osdControl2))
+                if (checkedControls.ContainsKey(control))
                 {
-                    list.Add(osdControl2);
+                    list.Add(control);
                 }
             }
             this.OsdCanvas.ResetControls(list);
@@ -3386,14 +3379,14 @@ namespace DvbViewerSkinner
         private void SelectionToFrontMenu_Click(object sender, EventArgs e)
         {
             ICollection<OsdControl> selectedOsdControls = this.OsdCanvas.SelectedOsdControls;
-            int num = this.page.Controls.Count - 1;
+            int insertIndex = this.page.Controls.Count - 1;
             for (int i = this.page.Controls.Count - 1; i >= 0; i--)
             {
                 OsdControl osdControl = this.page.Controls[i];
                 if (selectedOsdControls.Contains(osdControl))
                 {
                     this.page.Controls.RemoveAt(i);
-                    this.page.Controls.Insert(num--, osdControl);
+                    this.page.Controls.Insert(insertIndex--, osdControl);
                 }
             }
             this.FillObjectsList(false);
@@ -3402,20 +3395,20 @@ namespace DvbViewerSkinner
 
         /// <summary>
         /// Gathers the selected controls at the start of page.Controls in their original order.
-        /// After RemoveAt(i) plus Insert(num++), with num at most i, the item at index i is already
+        /// After RemoveAt(i) plus Insert(insertIndex++), with insertIndex at most i, the item at index i is already
         /// handled, so the next index can be visited without skipping anything.
         /// </summary>
         private void SelectionToBackMenu_Click(object sender, EventArgs e)
         {
             ICollection<OsdControl> selectedOsdControls = this.OsdCanvas.SelectedOsdControls;
-            int num = 0;
+            int insertIndex = 0;
             for (int i = 0; i < this.page.Controls.Count; i++)
             {
                 OsdControl osdControl = this.page.Controls[i];
                 if (selectedOsdControls.Contains(osdControl))
                 {
                     this.page.Controls.RemoveAt(i);
-                    this.page.Controls.Insert(num++, osdControl);
+                    this.page.Controls.Insert(insertIndex++, osdControl);
                 }
             }
             this.FillObjectsList(false);
@@ -3443,18 +3436,18 @@ namespace DvbViewerSkinner
             if (itemAt != null)
             {
                 itemAt.Focused = true;
-                bool flag = false;
+                bool scrolled = false;
                 if (point.Y < 16)
                 {
                     this.ObjectsList.EnsureVisible(Math.Max(0, itemAt.Index - 1));
-                    flag = true;
+                    scrolled = true;
                 }
                 else if (point.Y > this.ObjectsList.Height - 16)
                 {
                     this.ObjectsList.EnsureVisible(Math.Min(itemAt.Index + 1, this.ObjectsList.Items.Count - 1));
-                    flag = true;
+                    scrolled = true;
                 }
-                if (flag)
+                if (scrolled)
                 {
                     itemAt = this.ObjectsList.GetItemAt(30, point.Y);
                     if (itemAt != null)
@@ -3574,12 +3567,12 @@ namespace DvbViewerSkinner
                     }
                 }
             }
-            XmlDocument xmlDocument = new XmlDocument();
-            xmlDocument.AppendChild(xmlDocument.CreateElement("fonts"));
+            XmlDocument fontDocument = new XmlDocument();
+            fontDocument.AppendChild(fontDocument.CreateElement("fonts"));
             foreach (string fontName in Common.GetUsedFontNames())
             {
-                XmlElement xmlElement = xmlDocument.CreateElement("font");
-                xmlDocument.DocumentElement.AppendChild(xmlElement);
+                XmlElement xmlElement = fontDocument.CreateElement("font");
+                fontDocument.DocumentElement.AppendChild(xmlElement);
                 OsdFont fontForName = Common.GetFontForName(fontName);
                 Common.AddXml(xmlElement, "name", fontName);
                 Common.AddXml(xmlElement, "filename", fontForName.FamilyName);
@@ -3588,25 +3581,25 @@ namespace DvbViewerSkinner
             }
             // The old file is kept as .bak before the new one is written. File.Move throws if
             // font.xml is missing, and the exception leaves the save command enabled.
-            string text = Path.Combine(this.skinData.Path, "font.xml");
-            string path = text + ".bak";
-            File.Delete(path);
-            File.Move(text, path);
-            Common.SaveXmlFile(xmlDocument, text);
-            XmlDocument xmlDocument2 = new XmlDocument();
-            xmlDocument2.AppendChild(xmlDocument2.CreateElement("skininfo"));
-            Common.AddXml(xmlDocument2.DocumentElement, "skinname", this.skinData.Name);
-            Common.AddXml(xmlDocument2.DocumentElement, "version", this.skinData.Version);
-            Common.AddXml(xmlDocument2.DocumentElement, "norm", this.skinData.Format);
-            Common.AddXml(xmlDocument2.DocumentElement, "sizex", this.skinData.Size.Width);
-            Common.AddXml(xmlDocument2.DocumentElement, "sizey", this.skinData.Size.Height);
-            Common.AddXml(xmlDocument2.DocumentElement, "author", this.skinData.Author);
-            Common.AddXml(xmlDocument2.DocumentElement, "copyright", this.skinData.Copyright);
-            string text2 = Path.Combine(this.skinData.Path, "index.xml");
-            string path2 = text2 + ".bak";
-            File.Delete(path2);
-            File.Move(text2, path2);
-            Common.SaveXmlFile(xmlDocument2, text2);
+            string fontPath = Path.Combine(this.skinData.Path, "font.xml");
+            string fontBackupPath = fontPath + ".bak";
+            File.Delete(fontBackupPath);
+            File.Move(fontPath, fontBackupPath);
+            Common.SaveXmlFile(fontDocument, fontPath);
+            XmlDocument indexDocument = new XmlDocument();
+            indexDocument.AppendChild(indexDocument.CreateElement("skininfo"));
+            Common.AddXml(indexDocument.DocumentElement, "skinname", this.skinData.Name);
+            Common.AddXml(indexDocument.DocumentElement, "version", this.skinData.Version);
+            Common.AddXml(indexDocument.DocumentElement, "norm", this.skinData.Format);
+            Common.AddXml(indexDocument.DocumentElement, "sizex", this.skinData.Size.Width);
+            Common.AddXml(indexDocument.DocumentElement, "sizey", this.skinData.Size.Height);
+            Common.AddXml(indexDocument.DocumentElement, "author", this.skinData.Author);
+            Common.AddXml(indexDocument.DocumentElement, "copyright", this.skinData.Copyright);
+            string indexPath = Path.Combine(this.skinData.Path, "index.xml");
+            string indexBackupPath = indexPath + ".bak";
+            File.Delete(indexBackupPath);
+            File.Move(indexPath, indexBackupPath);
+            Common.SaveXmlFile(indexDocument, indexPath);
             TreeNode treeNode = this.ProjectTree.Nodes[0];
             if (treeNode.Text.EndsWith(" *"))
             {
@@ -3838,13 +3831,13 @@ namespace DvbViewerSkinner
         /// </summary>
         private void EditDeleteMenu_Click(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool removed = false;
             foreach (OsdControl item in this.OsdCanvas.SelectedOsdControls)
             {
                 this.page.Controls.Remove(item);
-                flag = true;
+                removed = true;
             }
-            if (flag)
+            if (removed)
             {
                 this.FillObjectsList(false);
                 this.SetCheckedControls();
@@ -3882,110 +3875,110 @@ namespace DvbViewerSkinner
                 return;
             }
             Rectangle rectangle = new Rectangle(this.OsdCanvas.Left, this.OsdCanvas.Top, this.OsdCanvas.Width - 1, this.OsdCanvas.Height - 1);
-            int num = this.canvasShadowRadius;
-            int num2 = num / 2;
+            int radius = this.canvasShadowRadius;
+            int halfRadius = radius / 2;
             Point point = new Point(1, 3);
-            int num3 = this.canvasShadowOpacity;
-            double num4 = 2.0;
-            for (int i = rectangle.Top - num2 + point.Y; i < rectangle.Top; i++)
+            int maxOpacity = this.canvasShadowOpacity;
+            double boostFactor = 2.0;
+            for (int i = rectangle.Top - halfRadius + point.Y; i < rectangle.Top; i++)
             {
-                int opacity = this.GetOpacity((double)(rectangle.Top + num2 + point.Y - i), num, num3, num4);
+                int opacity = this.GetOpacity(rectangle.Top + halfRadius + point.Y - i, radius, maxOpacity, boostFactor);
                 using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                 {
-                    e.Graphics.DrawLine(pen, (float)(rectangle.Left + num2 + point.X), (float)i, (float)(rectangle.Right - num2 + point.X), (float)i);
+                    e.Graphics.DrawLine(pen, (float)(rectangle.Left + halfRadius + point.X), (float)i, (float)(rectangle.Right - halfRadius + point.X), (float)i);
                 }
             }
-            for (int j = rectangle.Bottom + 1; j < rectangle.Bottom + num2 + point.Y; j++)
+            for (int j = rectangle.Bottom + 1; j < rectangle.Bottom + halfRadius + point.Y; j++)
             {
-                int opacity2 = this.GetOpacity((double)(j - (rectangle.Bottom - num2 + point.Y)), num, num3, num4);
-                using (Pen pen2 = new Pen(Color.FromArgb(opacity2, Color.Black)))
+                int opacity = this.GetOpacity(j - (rectangle.Bottom - halfRadius + point.Y), radius, maxOpacity, boostFactor);
+                using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                 {
-                    e.Graphics.DrawLine(pen2, (float)(rectangle.Left + num2 + point.X), (float)j, (float)(rectangle.Right - num2 + point.X), (float)j);
+                    e.Graphics.DrawLine(pen, (float)(rectangle.Left + halfRadius + point.X), (float)j, (float)(rectangle.Right - halfRadius + point.X), (float)j);
                 }
             }
-            for (int k = rectangle.Left - num2 + point.X; k < rectangle.Left; k++)
+            for (int k = rectangle.Left - halfRadius + point.X; k < rectangle.Left; k++)
             {
-                int opacity3 = this.GetOpacity((double)(rectangle.Left + num2 + point.X - k), num, num3, num4);
-                using (Pen pen3 = new Pen(Color.FromArgb(opacity3, Color.Black)))
+                int opacity = this.GetOpacity(rectangle.Left + halfRadius + point.X - k, radius, maxOpacity, boostFactor);
+                using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                 {
-                    e.Graphics.DrawLine(pen3, (float)k, (float)(rectangle.Top + num2 + point.Y), (float)k, (float)(rectangle.Bottom - num2 + point.Y));
+                    e.Graphics.DrawLine(pen, (float)k, (float)(rectangle.Top + halfRadius + point.Y), (float)k, (float)(rectangle.Bottom - halfRadius + point.Y));
                 }
             }
-            for (int l = rectangle.Right + 1; l < rectangle.Right + num2 + point.X; l++)
+            for (int l = rectangle.Right + 1; l < rectangle.Right + halfRadius + point.X; l++)
             {
-                int opacity4 = this.GetOpacity((double)(l - (rectangle.Right - num2 + point.X)), num, num3, num4);
-                using (Pen pen4 = new Pen(Color.FromArgb(opacity4, Color.Black)))
+                int opacity = this.GetOpacity(l - (rectangle.Right - halfRadius + point.X), radius, maxOpacity, boostFactor);
+                using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                 {
-                    e.Graphics.DrawLine(pen4, (float)l, (float)(rectangle.Top + num2 + point.Y), (float)l, (float)(rectangle.Bottom - num2 + point.Y));
+                    e.Graphics.DrawLine(pen, (float)l, (float)(rectangle.Top + halfRadius + point.Y), (float)l, (float)(rectangle.Bottom - halfRadius + point.Y));
                 }
             }
-            for (int m = rectangle.Top - num2 + point.Y; m < rectangle.Top + num2 + point.Y; m++)
+            for (int m = rectangle.Top - halfRadius + point.Y; m < rectangle.Top + halfRadius + point.Y; m++)
             {
-                for (int n = rectangle.Left - num2 + point.X; n < rectangle.Left + num2 + point.X; n++)
+                for (int n = rectangle.Left - halfRadius + point.X; n < rectangle.Left + halfRadius + point.X; n++)
                 {
                     if (n < rectangle.Left || m < rectangle.Top)
                     {
-                        double distance = this.GetDistance(new Point(n, m), new Point(rectangle.Left + num2 + point.X, rectangle.Top + num2 + point.Y));
-                        int opacity5 = this.GetOpacity(distance, num, num3, num4);
-                        if (opacity5 > 0)
+                        double distance = this.GetDistance(new Point(n, m), new Point(rectangle.Left + halfRadius + point.X, rectangle.Top + halfRadius + point.Y));
+                        int opacity = this.GetOpacity(distance, radius, maxOpacity, boostFactor);
+                        if (opacity > 0)
                         {
-                            using (Pen pen5 = new Pen(Color.FromArgb(opacity5, Color.Black)))
+                            using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                             {
-                                e.Graphics.DrawLine(pen5, (float)n, (float)m, (float)n + 0.5f, (float)m);
+                                e.Graphics.DrawLine(pen, (float)n, (float)m, (float)n + 0.5f, (float)m);
                             }
                         }
                     }
                 }
             }
-            for (int num5 = rectangle.Top - num2 + point.Y; num5 < rectangle.Top + num2 + point.Y; num5++)
+            for (int m = rectangle.Top - halfRadius + point.Y; m < rectangle.Top + halfRadius + point.Y; m++)
             {
-                for (int num6 = rectangle.Right + 1 - num2 + point.X; num6 < rectangle.Right + num2 + point.X; num6++)
+                for (int n = rectangle.Right + 1 - halfRadius + point.X; n < rectangle.Right + halfRadius + point.X; n++)
                 {
-                    if (num6 > rectangle.Right || num5 < rectangle.Top)
+                    if (n > rectangle.Right || m < rectangle.Top)
                     {
-                        double distance2 = this.GetDistance(new Point(num6, num5), new Point(rectangle.Right - num2 + point.X, rectangle.Top + num2 + point.Y));
-                        int opacity6 = this.GetOpacity(distance2, num, num3, num4);
-                        if (opacity6 > 0)
+                        double distance = this.GetDistance(new Point(n, m), new Point(rectangle.Right - halfRadius + point.X, rectangle.Top + halfRadius + point.Y));
+                        int opacity = this.GetOpacity(distance, radius, maxOpacity, boostFactor);
+                        if (opacity > 0)
                         {
-                            using (Pen pen6 = new Pen(Color.FromArgb(opacity6, Color.Black)))
+                            using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                             {
-                                e.Graphics.DrawLine(pen6, (float)num6, (float)num5, (float)num6 + 0.5f, (float)num5);
+                                e.Graphics.DrawLine(pen, (float)n, (float)m, (float)n + 0.5f, (float)m);
                             }
                         }
                     }
                 }
             }
-            for (int num7 = rectangle.Bottom + 1 - num2 + point.Y; num7 < rectangle.Bottom + num2 + point.Y; num7++)
+            for (int m = rectangle.Bottom + 1 - halfRadius + point.Y; m < rectangle.Bottom + halfRadius + point.Y; m++)
             {
-                for (int num8 = rectangle.Left - num2 + point.X; num8 < rectangle.Left + num2 + point.X; num8++)
+                for (int n = rectangle.Left - halfRadius + point.X; n < rectangle.Left + halfRadius + point.X; n++)
                 {
-                    if (num8 < rectangle.Left || num7 > rectangle.Bottom)
+                    if (n < rectangle.Left || m > rectangle.Bottom)
                     {
-                        double distance3 = this.GetDistance(new Point(num8, num7), new Point(rectangle.Left + num2 + point.X, rectangle.Bottom - num2 + point.Y));
-                        int opacity7 = this.GetOpacity(distance3, num, num3, num4);
-                        if (opacity7 > 0)
+                        double distance = this.GetDistance(new Point(n, m), new Point(rectangle.Left + halfRadius + point.X, rectangle.Bottom - halfRadius + point.Y));
+                        int opacity = this.GetOpacity(distance, radius, maxOpacity, boostFactor);
+                        if (opacity > 0)
                         {
-                            using (Pen pen7 = new Pen(Color.FromArgb(opacity7, Color.Black)))
+                            using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                             {
-                                e.Graphics.DrawLine(pen7, (float)num8, (float)num7, (float)num8 + 0.5f, (float)num7);
+                                e.Graphics.DrawLine(pen, (float)n, (float)m, (float)n + 0.5f, (float)m);
                             }
                         }
                     }
                 }
             }
-            for (int num9 = rectangle.Bottom + 1 - num2 + point.Y; num9 < rectangle.Bottom + num2 + point.Y; num9++)
+            for (int m = rectangle.Bottom + 1 - halfRadius + point.Y; m < rectangle.Bottom + halfRadius + point.Y; m++)
             {
-                for (int num10 = rectangle.Right + 1 - num2 + point.X; num10 < rectangle.Right + num2 + point.X; num10++)
+                for (int n = rectangle.Right + 1 - halfRadius + point.X; n < rectangle.Right + halfRadius + point.X; n++)
                 {
-                    if (num10 > rectangle.Right || num9 > rectangle.Bottom)
+                    if (n > rectangle.Right || m > rectangle.Bottom)
                     {
-                        double distance4 = this.GetDistance(new Point(num10, num9), new Point(rectangle.Right - num2 + point.X, rectangle.Bottom - num2 + point.Y));
-                        int opacity8 = this.GetOpacity(distance4, num, num3, num4);
-                        if (opacity8 > 0)
+                        double distance = this.GetDistance(new Point(n, m), new Point(rectangle.Right - halfRadius + point.X, rectangle.Bottom - halfRadius + point.Y));
+                        int opacity = this.GetOpacity(distance, radius, maxOpacity, boostFactor);
+                        if (opacity > 0)
                         {
-                            using (Pen pen8 = new Pen(Color.FromArgb(opacity8, Color.Black)))
+                            using (Pen pen = new Pen(Color.FromArgb(opacity, Color.Black)))
                             {
-                                e.Graphics.DrawLine(pen8, (float)num10, (float)num9, (float)num10 + 0.5f, (float)num9);
+                                e.Graphics.DrawLine(pen, (float)n, (float)m, (float)n + 0.5f, (float)m);
                             }
                         }
                     }
@@ -3995,7 +3988,7 @@ namespace DvbViewerSkinner
 
         private double GetDistance(Point a, Point b)
         {
-            return Math.Sqrt((double)((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y)));
+            return Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
         }
 
         /// <summary>
@@ -4005,7 +3998,7 @@ namespace DvbViewerSkinner
         /// </summary>
         private int GetOpacity(double distance, int maxDistance, int maxOpacity, double boostFactor)
         {
-            return Math.Max(0, Math.Min(255, (int)Math.Round(((double)maxOpacity - Math.Pow(distance / (double)maxDistance, 0.3) * (double)maxOpacity) * boostFactor)));
+            return Math.Max(0, Math.Min(255, (int)Math.Round((maxOpacity - Math.Pow(distance / maxDistance, 0.3) * maxOpacity) * boostFactor)));
         }
 
         private void splitContainer2_Panel1_Click(object sender, EventArgs e)
@@ -4031,7 +4024,7 @@ namespace DvbViewerSkinner
         {
             this.ViewZoomWidescreenMenu.Checked = !this.ViewZoomWidescreenMenu.Checked;
             this.OsdCanvas.WidescreenSimulation = this.ViewZoomWidescreenMenu.Checked;
-            this.OsdCanvas.Width = (int)Math.Round((double)((float)this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f)));
+            this.OsdCanvas.Width = (int)Math.Round(this.skinData.Size.Width * this.OsdCanvas.ZoomFactor * (this.OsdCanvas.WidescreenSimulation ? 1.3333334f : 1f));
         }
 
         /// <summary>
@@ -4041,12 +4034,12 @@ namespace DvbViewerSkinner
         /// </summary>
         private void EditDuplicateMenu_Click(object sender, EventArgs e)
         {
-            string text = null;
-            List<OsdControl> list = new List<OsdControl>();
-            Dictionary<OsdControl, Rectangle> dictionary = new Dictionary<OsdControl, Rectangle>();
+            string basePath = null;
+            List<OsdControl> copies = new List<OsdControl>();
+            Dictionary<OsdControl, Rectangle> sourceRects = new Dictionary<OsdControl, Rectangle>();
             XmlDocument xmlDocument = new XmlDocument();
-            XmlNode newChild = xmlDocument.CreateElement("controls");
-            xmlDocument.AppendChild(newChild);
+            XmlNode controlsElement = xmlDocument.CreateElement("controls");
+            xmlDocument.AppendChild(controlsElement);
             ReadOnlyCollection<OsdControl> selectedOsdControls = this.OsdCanvas.SelectedOsdControls;
             foreach (OsdControl osdControl in this.page.Controls)
             {
@@ -4057,9 +4050,9 @@ namespace DvbViewerSkinner
                     // it always stops here. This check runs before anything has been added.
                     if (osdControl is OsdVideoWindow)
                     {
-                        foreach (OsdControl osdControl2 in this.page.Controls)
+                        foreach (OsdControl pageControl in this.page.Controls)
                         {
-                            if (osdControl2 is OsdVideoWindow)
+                            if (pageControl is OsdVideoWindow)
                             {
                                 MessageBox.Show("Es darf nur ein VideoWindow auf einer Seite geben.", "Unzulässige Aktion", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return;
@@ -4068,12 +4061,12 @@ namespace DvbViewerSkinner
                     }
                     // All copies are rebuilt against the image base path of the first selected
                     // control.
-                    if (text == null)
+                    if (basePath == null)
                     {
-                        text = osdControl.BasePath;
+                        basePath = osdControl.BasePath;
                     }
                     XmlElement xmlElement;
-                    OsdControl osdControl3;
+                    OsdControl copy;
                     if (osdControl is OsdVideoWindow)
                     {
                         // Video windows are built directly and not through ControlFromXml, and
@@ -4081,16 +4074,16 @@ namespace DvbViewerSkinner
                         xmlElement = xmlDocument.CreateElement("videowindow");
                         xmlDocument.DocumentElement.AppendChild(xmlElement);
                         osdControl.ToXml(xmlElement, false);
-                        osdControl3 = new OsdVideoWindow();
+                        copy = new OsdVideoWindow();
                     }
                     else
                     {
                         xmlElement = xmlDocument.CreateElement("control");
-                        newChild.AppendChild(xmlElement);
+                        controlsElement.AppendChild(xmlElement);
                         osdControl.ToXml(xmlElement, false);
-                        osdControl3 = Common.ControlFromXml(xmlElement, text);
+                        copy = Common.ControlFromXml(xmlElement, basePath);
                     }
-                    osdControl3.LoadFromXml(xmlElement, false);
+                    copy.LoadFromXml(xmlElement, false);
                     Rectangle lastRect;
                     // Repeated duplication keeps a step going. If the source is itself a copy from
                     // the last run, the new copy is shifted and resized by the same amount the
@@ -4100,27 +4093,27 @@ namespace DvbViewerSkinner
                     // repeats that same offset.
                     if (this.lastDuplicatedControls != null && this.lastDuplicatedControls.TryGetValue(osdControl, out lastRect))
                     {
-                        osdControl3.Location += (Size)(osdControl.Location - (Size)lastRect.Location);
-                        osdControl3.Size += osdControl.Size - lastRect.Size;
-                        dictionary.Add(osdControl3, osdControl.Rectangle);
+                        copy.Location += (Size)(osdControl.Location - (Size)lastRect.Location);
+                        copy.Size += osdControl.Size - lastRect.Size;
+                        sourceRects.Add(copy, osdControl.Rectangle);
                     }
                     else
                     {
-                        dictionary.Add(osdControl3, osdControl3.Rectangle);
+                        sourceRects.Add(copy, copy.Rectangle);
                     }
-                    list.Add(osdControl3);
+                    copies.Add(copy);
                 }
             }
             // Replaced on every run, so only the copies from the latest duplication carry the
             // offset forward.
-            this.lastDuplicatedControls = dictionary;
-            foreach (OsdControl osdControl4 in list)
+            this.lastDuplicatedControls = sourceRects;
+            foreach (OsdControl copy in copies)
             {
-                this.page.Controls.Add(osdControl4);
+                this.page.Controls.Add(copy);
             }
             this.FillObjectsList(false);
             this.SetCheckedControls();
-            this.OsdCanvas.ResetSelection(list);
+            this.OsdCanvas.ResetSelection(copies);
         }
 
         private void ViewResolveVariablesMenu_Click(object sender, EventArgs e)
