@@ -354,14 +354,14 @@ namespace DvbViewerSkinner
 			// The raw action, script and hyperlink values are passed through each list converter's
 			// MatchValue; saving converts them back with GetID. The two steps have to stay
 			// matched.
-			ActionListConverter conv1 = new ActionListConverter();
-			action = conv1.MatchValue(action, null);
+			ActionListConverter actionListConverter = new ActionListConverter();
+			action = actionListConverter.MatchValue(action, null);
 			
-			ScriptFunctionListConverter conv2 = new ScriptFunctionListConverter();
-			scriptFunction = conv2.MatchValue(scriptFunction, null);
+			ScriptFunctionListConverter scriptFunctionListConverter = new ScriptFunctionListConverter();
+			scriptFunction = scriptFunctionListConverter.MatchValue(scriptFunction, null);
 			
-			HyperlinkListConverter conv3 = new HyperlinkListConverter();
-			hyperlink = conv3.MatchValue(hyperlink, null);
+			HyperlinkListConverter hyperlinkListConverter = new HyperlinkListConverter();
+			hyperlink = hyperlinkListConverter.MatchValue(hyperlink, null);
 		}
 				
 		/// <summary>

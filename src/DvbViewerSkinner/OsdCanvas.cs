@@ -1487,7 +1487,7 @@ namespace DvbViewerSkinner
 
                         using (var pen = new Pen(color1, penWidth))
                         {
-                            using (var pen2 = new Pen(color2, penWidth))
+                            using (var stubPen = new Pen(color2, penWidth))
                             {
                                 using (var arrow = new GraphicsPath())
                                 {
@@ -1495,10 +1495,10 @@ namespace DvbViewerSkinner
                                     var cap = new CustomLineCap(null, arrow);
                                     var arrowCap = new AdjustableArrowCap(5, 5, true);
                                     pen.CustomEndCap = arrowCap;
-                                    pen2.CustomEndCap = cap;
+                                    stubPen.CustomEndCap = cap;
 
                                     Point p1, p2;
-                                    OsdControl control2;
+                                    OsdControl targetControl;
 
                                     // int.MinValue means no reference in this direction. An ID not
                                     // found on the canvas gets a short stub line with a flat cap,
@@ -1510,57 +1510,57 @@ namespace DvbViewerSkinner
                                         // height. This keeps two-way links between neighbours from
                                         // drawing on top of each other.
                                         p1 = new Point(control.Left + control.Width / 3, control.Top + control.Height / 40 + 4);
-                                        if (ids.TryGetValue(navigatableControl.ControlUp, out control2))
+                                        if (ids.TryGetValue(navigatableControl.ControlUp, out targetControl))
                                         {
-                                            p2 = new Point(control2.Left + control2.Width / 3, control2.Bottom - control2.Height / 40 - 4);
+                                            p2 = new Point(targetControl.Left + targetControl.Width / 3, targetControl.Bottom - targetControl.Height / 40 - 4);
                                             pe.Graphics.DrawLine(pen, p1, p2);
                                         }
                                         else
                                         {
                                             p2 = new Point(control.Left + control.Width / 3, control.Top - lineDistance);
-                                            pe.Graphics.DrawLine(pen2, p1, p2);
+                                            pe.Graphics.DrawLine(stubPen, p1, p2);
                                         }
                                     }
                                     if (navigatableControl.ControlDown != int.MinValue)
                                     {
                                         p1 = new Point(control.Right - control.Width / 3, control.Bottom - control.Height / 40 - 4);
-                                        if (ids.TryGetValue(navigatableControl.ControlDown, out control2))
+                                        if (ids.TryGetValue(navigatableControl.ControlDown, out targetControl))
                                         {
-                                            p2 = new Point(control2.Right - control2.Width / 3, control2.Top + control2.Height / 40 + 4);
+                                            p2 = new Point(targetControl.Right - targetControl.Width / 3, targetControl.Top + targetControl.Height / 40 + 4);
                                             pe.Graphics.DrawLine(pen, p1, p2);
                                         }
                                         else
                                         {
                                             p2 = new Point(control.Right - control.Width / 3, control.Bottom + lineDistance);
-                                            pe.Graphics.DrawLine(pen2, p1, p2);
+                                            pe.Graphics.DrawLine(stubPen, p1, p2);
                                         }
                                     }
                                     if (navigatableControl.ControlLeft != int.MinValue)
                                     {
                                         p1 = new Point(control.Left + control.Width / 40 + 4, control.Top + control.Height / 3);
-                                        if (ids.TryGetValue(navigatableControl.ControlLeft, out control2))
+                                        if (ids.TryGetValue(navigatableControl.ControlLeft, out targetControl))
                                         {
-                                            p2 = new Point(control2.Right - control2.Width / 40 - 4, control2.Top + control2.Height / 3);
+                                            p2 = new Point(targetControl.Right - targetControl.Width / 40 - 4, targetControl.Top + targetControl.Height / 3);
                                             pe.Graphics.DrawLine(pen, p1, p2);
                                         }
                                         else
                                         {
                                             p2 = new Point(control.Left - lineDistance, control.Top + control.Height / 3);
-                                            pe.Graphics.DrawLine(pen2, p1, p2);
+                                            pe.Graphics.DrawLine(stubPen, p1, p2);
                                         }
                                     }
                                     if (navigatableControl.ControlRight != int.MinValue)
                                     {
                                         p1 = new Point(control.Right - control.Width / 40 - 4, control.Bottom - control.Height / 3);
-                                        if (ids.TryGetValue(navigatableControl.ControlRight, out control2))
+                                        if (ids.TryGetValue(navigatableControl.ControlRight, out targetControl))
                                         {
-                                            p2 = new Point(control2.Left + control2.Width / 40 + 4, control2.Bottom - control2.Height / 3);
+                                            p2 = new Point(targetControl.Left + targetControl.Width / 40 + 4, targetControl.Bottom - targetControl.Height / 3);
                                             pe.Graphics.DrawLine(pen, p1, p2);
                                         }
                                         else
                                         {
                                             p2 = new Point(control.Right + lineDistance, control.Bottom - control.Height / 3);
-                                            pe.Graphics.DrawLine(pen2, p1, p2);
+                                            pe.Graphics.DrawLine(stubPen, p1, p2);
                                         }
                                     }
 

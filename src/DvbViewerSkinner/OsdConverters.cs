@@ -200,12 +200,12 @@ namespace DvbViewerSkinner
 
                 // Targets the OsdColor(uint) constructor with the packed value; the unset flag is
                 // not part of the arguments.
-                object[] objArray1 = new object[] { cValue.Value };
-                Type[] typeArray1 = new Type[] { typeof(uint) };
-                MemberInfo member = typeof(OsdColor).GetConstructor(typeArray1);
+                object[] arguments = new object[] { cValue.Value };
+                Type[] argumentTypes = new Type[] { typeof(uint) };
+                MemberInfo member = typeof(OsdColor).GetConstructor(argumentTypes);
                 if (member != null)
                 {
-                    return new InstanceDescriptor(member, (ICollection)objArray1);
+                    return new InstanceDescriptor(member, (ICollection)arguments);
                 }
             }
 

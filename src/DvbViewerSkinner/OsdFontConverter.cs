@@ -283,16 +283,16 @@ namespace DvbViewerSkinner
                 // An exact case-insensitive match wins at once; otherwise the shortest family name
                 // starting with the input is taken, so "ari" can match "Arial" before "Arial
                 // Black".
-                foreach (string str2 in this.GetStandardValues(context))
+                foreach (string familyName in this.GetStandardValues(context))
                 {
-                    string strB = str2.ToLowerInvariant();
-                    if (strB.Equals(name))
+                    string lowerName = familyName.ToLowerInvariant();
+                    if (lowerName.Equals(name))
                     {
-                        return str2;
+                        return familyName;
                     }
-                    if (strB.StartsWith(name) && ((fontName == null) || (strB.Length <= fontName.Length)))
+                    if (lowerName.StartsWith(name) && ((fontName == null) || (lowerName.Length <= fontName.Length)))
                     {
-                        fontName = str2;
+                        fontName = familyName;
                     }
                 }
                 // With no match, the lowercased input is returned instead of the original text.

@@ -244,7 +244,7 @@ namespace DvbViewerSkinner
 				Button.Location = new Point(paddingLeft, upY);
 				// Opacity is the button's bottom relative to half the height, so items fade toward
 				// the top edge. With Height 400, a bottom of 100 gives 0.5.
-				double alpha = doAlpha ? (double) Button.Bottom / (double) (Height / 2) : 1.0;
+				double alpha = doAlpha ? (double) Button.Bottom / (Height / 2) : 1.0;
 				OsdColor textColor = new OsdColor(Unclassified.Drawing.ColorMath.Blend(Color.Transparent, Button.Label.TextColor, alpha));
 				Button.PaintFocus(g, Rectangle, false, textColor);
 				// Counts the upper items so that the lower loop paints exactly as many, keeping
@@ -260,7 +260,7 @@ namespace DvbViewerSkinner
 				Button.Location = new Point(paddingLeft, downY);
 				// Mirror of the upper fade, measured from the centre down. With Height 400, a top
 				// of 300 gives 1 - 100/200 = 0.5.
-				double alpha = doAlpha ? 1.0 - (double) (Button.Top - Height / 2) / (double) (Height / 2) : 1.0;
+				double alpha = doAlpha ? 1.0 - (double) (Button.Top - Height / 2) / (Height / 2) : 1.0;
 				OsdColor textColor = new OsdColor(Unclassified.Drawing.ColorMath.Blend(Color.Transparent, Button.Label.TextColor, alpha));
 				Button.PaintFocus(g, Rectangle, false, textColor);
 				downY += adder;

@@ -221,7 +221,7 @@ namespace DvbViewerSkinner
 			MiddleImage.Location = new Point(LeftImage.Width, 0);
 			// The middle part spans 65% of the width minus both end caps, clamped at 0. For
 			// example, Width 200 with caps of 10 and 10 gives 130 - 20 = 110.
-			MiddleImage.Size = new Size(Math.Max(0, (int) Math.Round((double) Width * 0.65) - LeftImage.Width - RightImage.Width), Height);
+			MiddleImage.Size = new Size(Math.Max(0, (int) Math.Round(Width * 0.65) - LeftImage.Width - RightImage.Width), Height);
 			MiddleImage.Paint(g, Rectangle);
 			
 			// The right cap follows the middle part, just after its last pixel.
@@ -230,7 +230,7 @@ namespace DvbViewerSkinner
 			
 			// The tick is centred at 30% of the width, and half its width is taken with integer
 			// division. For example, Width 200 with a tick 10 wide gives x = 55.
-			TickImage.Location = new Point((int) Math.Round((double) Width * 0.3 - TickImage.Width / 2), 0);
+			TickImage.Location = new Point((int) Math.Round(Width * 0.3 - TickImage.Width / 2), 0);
 			TickImage.Size = new Size(TickImage.Width, Height);
 			TickImage.Paint(g, Rectangle);
 			
