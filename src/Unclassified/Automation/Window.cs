@@ -50,7 +50,7 @@ namespace Unclassified.Automation
          Window.foundHandles = new System.Collections.Generic.List<System.IntPtr>();
 
          Window.staticSearchProperties = properties;
-         Window.EnumWindows((Window.EnumWindowsDelegate)EnumWindowsProcedure_Multiple, 0);
+         Window.EnumWindows(EnumWindowsProcedure_Multiple, 0);
 
          Window[] windows = new Window[Window.foundHandles.Count];
          for (int i = 0; i < Window.foundHandles.Count; i++)
@@ -163,7 +163,7 @@ namespace Unclassified.Automation
       private void Find()
       {
          this.searchProperties.Handle = System.IntPtr.Zero;
-         Window.EnumWindows((Window.EnumWindowsDelegate)EnumWindowsProcedure, 0);
+         Window.EnumWindows(EnumWindowsProcedure, 0);
          this.handle = this.searchProperties.Handle;
          if (this.handle == System.IntPtr.Zero)
             throw new WindowNotFoundException("");

@@ -233,7 +233,7 @@ namespace Unclassified.UI
             {
                 // Screen coordinates are used because the grip moves with the form, so client
                 // coordinates would shift during the drag.
-                int width = PointToScreen(e.Location).X - startMousePoint.X; ;
+                int width = PointToScreen(e.Location).X - startMousePoint.X;
                 int height = PointToScreen(e.Location).Y - startMousePoint.Y;
 
                 Form frm = FindFormEx();
